@@ -1,0 +1,167 @@
+using UnityEngine;
+
+/// <summary>
+/// Hidden debug console: F12 toggles it when Data.enableKonsole is set, and Return runs the typed
+/// line as a script command.
+/// </summary>
+public class ScriptKonsole : MonoBehaviour{	
+	public bool isActive;
+	public Data.GameState lastGameState;
+	
+	private string konsoleOutput;
+	private string konsoleField = string.Empty;
+	private void Start () {
+		Data.konsole = this;
+	}	
+	// Update is called once per frame
+	private void Update () {
+		if (Data.enableKonsole){	
+			if(Input.GetKeyUp(KeyCode.F12)){
+				isActive = !isActive;
+				
+				if(isActive){
+					// Remember the state before switching so closing the console can restore it.
+					lastGameState = Data.overallGameState;
+					Data.ChangeGameState(Data.GameState.Konsole);
+				}else{
+				
+					Data.ChangeOverallGameState(lastGameState);
+				}
+			}
+		}
+		// Return can also be handled in OnGUI, so one key press may call Execute from both places.
+		if(isActive && Input.GetKeyUp(KeyCode.Return)){
+			Execute();	
+		}
+	
+	}
+	
+	public void OnGUI(){
+		if(isActive){
+			
+			
+			GUI.SetNextControlName ("Text1");
+            konsoleField = GUI.TextField(new Rect(250, 5, 400, 25), konsoleField);
+			
+			
+		
+			GUI.SetNextControlName("Text2");
+			
+			GUI.Label(new Rect(200, 5, 50, 25), konsoleOutput);
+			
+						
+			// Puts focus back into the input field whenever nothing is focused, so typing goes
+			// straight into it.
+			if(GUI.GetNameOfFocusedControl() == string.Empty)
+            {
+                 GUI.FocusControl ("Text1");
+            }
+			
+			
+			if(Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return){
+				Execute();					
+			}
+			
+			
+			// F12 here closes the console even if Data.enableKonsole has since been turned off.
+			if(Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.F12){
+				isActive = false;
+				Data.ChangeOverallGameState(lastGameState);
+			}
+			
+		}
+	}
+	
+	/// <summary>
+	/// Command prefixes are matched by exact case-sensitive start, and the length check requires at
+	/// least one more character after the prefix. If only spaces follow, the split array is empty
+	/// and indexing [0] throws.
+	/// </summary>
+	public void Execute(){
+		int konsoleFieldLength = konsoleField.Length;
+		
+		// A non-numeric argument is resolved as an object name in the current scene.
+		if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "interact"){
+			string tmp = konsoleField.Substring(8);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			
+			int tmpInt = -1;
+			if(int.TryParse(tmpArr[0], out tmpInt)){
+				ScriptInterpreter.SetAction(tmpInt);
+			}else{
+				ScriptInterpreter.SetAction( Data.SearchForObjectIndex(tmpArr[0], Data.currentSceneIndex));
+			}
+		}else if(konsoleFieldLength > 6 && konsoleField.Substring(0, 6) == "lookat"){
+			string tmp = konsoleField.Substring(6);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+					
+			int tmpInt = -1;
+			if(int.TryParse(tmpArr[0], out tmpInt)){
+				// Same as interact, but with action 11 passed as the second argument.
+				ScriptInterpreter.SetAction(tmpInt, 11);
+			}else{
+				ScriptInterpreter.SetAction(Data.SearchForObjectIndex(tmpArr[0], Data.currentSceneIndex), 11);
+			}
+		}else if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "getIndex"){
+			string tmp = konsoleField.Substring(8);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+					
+			if(tmpArr.Length > 1){
+				int tmpInt = -1;
+				if(int.TryParse(tmpArr[1], out tmpInt)){
+					konsoleOutput = Data.SearchForObjectIndex(tmpArr[0], int.Parse(tmpArr[1])).ToString();
+				}else{
+					print(Data.SearchForSceneIndex(tmpArr[1]));
+					konsoleOutput = Data.SearchForObjectIndex(tmpArr[0], Data.SearchForSceneIndex(tmpArr[1])).ToString();
+				}
+			}else{
+				konsoleOutput = Data.SearchForObjectIndex(tmpArr[0], Data.currentSceneIndex).ToString();
+			}
+		}
+		
+		// This is a separate if, not part of the chain above, so an input like "addInvX" is also
+		// matched by the later else and pushed as a raw order. "addInv(…)" skips this branch and
+		// falls through as a raw script order.
+		if(konsoleFieldLength > 6 && konsoleField.Substring(0, 6) == "addInv" && konsoleField[6] != '('){
+			string tmp = konsoleField.Substring(6);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			if(tmpArr.Length > 1){
+				int tmpInt = -1;
+				if(int.TryParse(tmpArr[1], out tmpInt)){
+					int index = Data.SearchForObjectIndex(tmpArr[0], int.Parse(tmpArr[1]));
+					ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+index.ToString()+")", false);
+				}else{
+					int index = Data.SearchForObjectIndex(tmpArr[0], Data.SearchForSceneIndex(tmpArr[1]));
+					ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+index.ToString()+")", false);
+				}
+			}else{
+				// With a single argument it is passed into addInv( ) unchanged, without resolving
+				// it as a name.
+				ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+tmpArr[0]+")", false);
+			}
+		}
+		
+		if(konsoleFieldLength > 5 && konsoleField.Substring(0, 5) == "mouse"){
+			string tmp = konsoleField.Substring(5);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+					
+			// int.Parse throws on a non-numeric value, unlike the TryParse used above.
+			Options.mouseSensitivity = int.Parse(tmpArr[0]);
+		}else if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "waypoint"){
+			string tmp = konsoleField.Substring(8);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			ScriptInterpreter.PushOrder(0, 0, 0, "setToWaypoint("+tmpArr[0]+")", false);
+		}else if(konsoleFieldLength > 2 && konsoleField.Substring(0, 2) == "wp"){
+			string tmp = konsoleField.Substring(2);
+			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			ScriptInterpreter.PushOrder(0, 0, 0, "setToWaypoint("+tmpArr[0]+")", false);
+		}else{
+			ScriptInterpreter.PushOrder(0, 0, 0, konsoleField, false);
+		}
+		
+		
+		// Clear the field after every command, whether it worked or not.
+		konsoleField = string.Empty;	
+		
+	}
+}
