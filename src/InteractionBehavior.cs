@@ -50,11 +50,11 @@ public class InteractionBehavior : MonoBehaviour{
             }
         }
 
-        // The character left idle while no interaction was running, so the Interaction parameter
+        // The character left idle after the interaction was started, so the Interaction parameter
         // is cleared and the state moves to Interaction.
         if (currentBaseState.nameHash != idleState && currentBaseState.nameHash != idleStateSneak )
         {
-			if(cBehav.interactionState == CharacterBehaviorEnums.interactState.None)
+			if(cBehav.interactionState == CharacterBehaviorEnums.interactState.Start)
 			{
 				
 				// Interaction bei Start auf Null stellen

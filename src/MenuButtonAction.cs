@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Speech.InputValues;
 
 /// <summary>
 /// Abstract, so only subclasses can be added as components; each must implement all six menu

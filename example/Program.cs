@@ -1,0 +1,54 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The host's part of the player: loads the first scene, builds each scene the game loads, runs
+/// frames, and feeds one input a line from standard input: a KeyCode name, "text ...", "click X Y".
+/// </summary>
+public static class Program
+{
+	public static void Main()
+	{
+		bool quit = false;
+		UnityHost.Reset();
+		Application.quitting += () => quit = true;
+		SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
+		SceneManager.LoadScene("IntroScene");
+		UnityHost.Run(3f);
+		string line;
+		while (!quit && (line = Console.ReadLine()) != null)
+		{
+			Feed(line.Trim());
+			UnityHost.Run(0.5f);
+		}
+		if (!quit)
+		{
+			UnityHost.Run(3f);
+		}
+		Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ", game state " + Data.gameState + ", overall " + Data.overallGameState);
+	}
+
+	static void Feed(string line)
+	{
+		string[] words = line.Split(' ');
+		if (words[0] == "text")
+		{
+			UnityHost.Type(line.Substring(Math.Min(5, line.Length)));
+			UnityHost.Frame();
+		}
+		else if (words[0] == "click")
+		{
+			UnityHost.Click(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+		}
+		else if (Enum.TryParse(words[0], out KeyCode key))
+		{
+			UnityHost.Press(key);
+		}
+		else if (line != string.Empty)
+		{
+			Console.WriteLine("Unknown input: " + line);
+		}
+	}
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+
+/// <summary>
+/// The objects of each scene the game loads (the scene files are not part of the project).
+/// </summary>
+public static class Scenes
+{
+	public static void Build(string name)
+	{
+		SceneBuilder scene = new SceneBuilder();
+		if (name == "IntroScene")
+		{
+			scene.Root("Intro").AddComponent<IntroScene>().secondsToWait = 1;
+		}
+		else if (name == "LoadOptionsScene")
+		{
+			LoadOptionsScene options = scene.Root("LoadOptions").AddComponent<LoadOptionsScene>();
+			options.languageSensitive = true;
+			options.germanSuffix = "_ge";
+			options.englishSuffix = "_en";
+		}
+		else if (name.StartsWith("GameInitialize"))
+		{
+			GameInitialize(scene);
+		}
+		else if (name == "MainMenu")
+		{
+			MainMenu(scene);
+		}
+		scene.Activate();
+	}
+
+	/// <summary>
+	/// The global objects live on under "Global" (the main game script keeps them through every
+	/// scene); the scene's own camera and the initializer go with the next scene.
+	/// </summary>
+	static void GameInitialize(SceneBuilder scene)
+	{
+		GameObject global = scene.Root("Global");
+		global.AddComponent<MainGameScript>();
+		global.AddComponent<InputManager>();
+		global.AddComponent<ControllerRumbleManager>();
+
+		GameObject normalCam = SceneBuilder.Child(global, "NormalCam");
+		normalCam.AddComponent<Camera>();
+		normalCam.tag = "MainCamera";
+		GameObject gui3D = SceneBuilder.Child(global, "Cam3DGUI");
+		gui3D.AddComponent<Camera>();
+		GameObject gui2D = SceneBuilder.Child(global, "Cam2DGUI");
+		gui2D.AddComponent<Camera>();
+
+		GameObject selection = SceneBuilder.Child(global, "ObjectSelection");
+		selection.AddComponent<ObjectSelection>().interactDisplayObj = SceneBuilder.Child(selection, "InteractDisplay");
+		selection.GetComponent<ObjectSelection>().interactDisplayObj.AddComponent<InteractDisplayTooltip>();
+		SceneBuilder.Child(global, "Inventory").AddComponent<DragDropInventory>();
+		SceneBuilder.Child(global, "Interface").AddComponent<InterfaceManager>();
+		SceneBuilder.Child(global, "ImageEffects").AddComponent<ImageEffectManager>();
+
+		GameObject sound = SceneBuilder.Child(global, "Sound");
+		SoundManager soundManager = sound.AddComponent<SoundManager>();
+		soundManager.music = SceneBuilder.Child(sound, "Music").AddComponent<AudioSource>();
+		soundManager.listener = SceneBuilder.Child(sound, "Listener").AddComponent<AudioListener>();
+
+		GameObject text = SceneBuilder.Child(global, "TextManager");
+		TextManager textManager = text.AddComponent<TextManager>();
+		textManager.subtitle = SceneBuilder.Text(text, "Subtitle", 0.5f, 0.1f);
+		textManager.speech = text.AddComponent<AudioSource>();
+
+		GameObject sequenceHolder = SceneBuilder.Child(global, "SequenceHolder");
+		ClickActionSequenceHandler sequence = sequenceHolder.AddComponent<ClickActionSequenceHandler>();
+		sequence.mainScript = sequenceHolder.AddComponent<ClickAction>();
+		sequence.mainScript.sequence = sequence;
+		sequence.additionalDisplays = new GameObject[] { SceneBuilder.Gui(sequenceHolder, "Display", 0.5f, 0.8f, 200, 50).gameObject };
+		sequence.additionalDisplays[0].SetActive(false);
+		sequence.mainScript.prompts = new ClickActionButton[6];
+		for (int i = 0; i < 6; i++)
+		{
+			GUITexture prompt = SceneBuilder.Gui(sequenceHolder, "Prompt" + (ClickAction.Inputs)i, 0.5f, 0.5f, 100, 100);
+			sequence.mainScript.prompts[i] = prompt.gameObject.AddComponent<ClickActionButton>();
+			sequence.mainScript.prompts[i].action = (ClickAction.Inputs)i;
+			prompt.gameObject.SetActive(false);
+		}
+
+		GameObject inGameMenu = SceneBuilder.Child(global, "InGameMenu");
+		MenuSystem inGameMenuSystem = inGameMenu.AddComponent<MenuSystem>();
+		inGameMenuSystem.Buttons = new MenuButton[]
+		{
+			Button(inGameMenu, "Continue", 0, 0.5f, 0.6f).gameObject.AddComponent<MenuActionButton>().GetComponent<MenuButton>(),
+			Button(inGameMenu, "BackToMainMenu", 1, 0.5f, 0.4f).gameObject.AddComponent<MenuActionButton>().GetComponent<MenuButton>(),
+		};
+		inGameMenuSystem.Buttons[0].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToGame;
+		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToMainMenu;
+
+		GameObject analyser = SceneBuilder.Child(global, "GameAnalyser");
+		analyser.AddComponent<GameAnalyser>().FPSCounter = SceneBuilder.Text(analyser, "FPSCounter", 0.95f, 0.95f).gameObject;
+
+		GameObject realCam = scene.Root("Main Camera");
+		realCam.tag = "MainCamera";
+		realCam.AddComponent<Camera>();
+
+		GameInitialize initialize = scene.Root("GameInitialize").AddComponent<GameInitialize>();
+		initialize.specialLanguageScene = string.Empty;
+		initialize.SequenceHolderObj = sequenceHolder;
+		initialize.InGameMenu = inGameMenu;
+		initialize.GameOverText = SceneBuilder.Text(global, "GameOverText", 0.5f, 0.5f, "Game Over").gameObject;
+		initialize.AutoSaveDisplay = SceneBuilder.Gui(global, "AutoSaveDisplay", 0.9f, 0.1f, 64, 64).gameObject;
+		initialize.NormalCam = normalCam;
+		initialize.Cam3DGUI = gui3D;
+		initialize.Cam2DGUI = gui2D;
+		initialize.GameAnalyser = analyser;
+		initialize.DebugText = SceneBuilder.Text(initialize.gameObject, "DebugText", 0.05f, 0.95f);
+		initialize.objectTypeNames = new string[] { "Scene", "Button", "Variable", "Result", "", "Object", "", "Sequence", "", "", "", "", "Menu" };
+		initialize.konsole = true;
+	}
+
+	static MenuButton Button(GameObject parent, string name, int index, float x, float y)
+	{
+		MenuButton button = SceneBuilder.Gui(parent, name, x, y, 300, 60).gameObject.AddComponent<MenuButton>();
+		button.index = index;
+		button.normal = new Texture2D(300, 60);
+		button.highlight = new Texture2D(300, 60);
+		return button;
+	}
+
+	static void MainMenu(SceneBuilder scene)
+	{
+		GameObject root = scene.Root("MainMenu");
+		MenuSystem menu = root.AddComponent<MenuSystem>();
+		MenuButton newGame = Button(root, "5", 0, 0.5f, 0.7f);
+		newGame.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.ScriptButton;
+		MenuButton quit = Button(root, "Quit", 1, 0.5f, 0.3f);
+		quit.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.EndGame;
+		menu.Buttons = new MenuButton[] { newGame, quit };
+	}
+}
