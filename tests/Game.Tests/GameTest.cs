@@ -42,11 +42,16 @@ public abstract class GameTest
 	}
 
 	/// <summary>
-	/// Starts the game as the example does and runs it into the main menu.
+	/// Starts the game as the example does and runs it into the main menu; built is told each
+	/// scene after its objects are built, before they start.
 	/// </summary>
-	protected static void Boot()
+	protected static void Boot(Action<string> built = null)
 	{
-		SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
+		SceneManager.sceneLoaded += (scene, mode) =>
+		{
+			Scenes.Build(scene.name);
+			built?.Invoke(scene.name);
+		};
 		SceneManager.LoadScene("IntroScene");
 		UnityHost.Run(3f);
 	}
