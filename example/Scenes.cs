@@ -91,6 +91,11 @@ public static class Scenes
 		inGameMenuSystem.Buttons[0].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToGame;
 		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToMainMenu;
 
+		SceneBuilder.Child(global, "Konsole").AddComponent<ScriptKonsole>();
+		GameObject functions = SceneBuilder.Child(global, "ScriptFunctions");
+		functions.AddComponent<SIFunctions_EasyMenu>();
+		functions.AddComponent<SIFuntions_Tutorial>();
+
 		GameObject analyser = SceneBuilder.Child(global, "GameAnalyser");
 		analyser.AddComponent<GameAnalyser>().FPSCounter = SceneBuilder.Text(analyser, "FPSCounter", 0.95f, 0.95f).gameObject;
 
@@ -128,8 +133,32 @@ public static class Scenes
 		MenuSystem menu = root.AddComponent<MenuSystem>();
 		MenuButton newGame = Button(root, "5", 0, 0.5f, 0.7f);
 		newGame.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.ScriptButton;
-		MenuButton quit = Button(root, "Quit", 1, 0.5f, 0.3f);
+		MenuButton extras = Button(root, "19", 1, 0.5f, 0.6f);
+		extras.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.ScriptButton;
+		MenuButton quit = Button(root, "Quit", 2, 0.5f, 0.3f);
 		quit.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.EndGame;
-		menu.Buttons = new MenuButton[] { newGame, quit };
+		menu.Buttons = new MenuButton[] { newGame, extras, quit };
+		EasyMenu(scene);
+	}
+
+	/// <summary>
+	/// The cascading menu setMenu() fills; its button prefab waits off screen.
+	/// </summary>
+	static void EasyMenu(SceneBuilder scene)
+	{
+		GameObject root = scene.Root("EasyMenu");
+		EasyMenu_Menu menu = root.AddComponent<EasyMenu_Menu>();
+		menu.menuOrigin = new Vector3(0.05f, 0.95f, 0);
+		menu.buttonPrefab = SceneBuilder.Gui(root, "EasyMenuButton", 100, 0, 0, 0).gameObject;
+		menu.buttonPrefab.AddComponent<EasyMenu_ScriptButton>().text = SceneBuilder.Text(menu.buttonPrefab, "Label", 0, 0);
+		menu.levels = new EasyMenu_Menu.MenuLevel[3];
+		for (int i = 0; i < menu.levels.Length; i++)
+		{
+			menu.levels[i] = new EasyMenu_Menu.MenuLevel();
+			menu.levels[i].buttons = new EasyMenu_Menu.Button[0];
+			menu.levels[i].buttonTextureNormal = new Texture2D(1, 1);
+			menu.levels[i].buttonTextureHighlight = new Texture2D(1, 1);
+			menu.levels[i].buttonTextureInactive = new Texture2D(1, 1);
+		}
 	}
 }

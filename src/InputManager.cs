@@ -38,6 +38,10 @@ public class InputManager : MonoBehaviour
 
 	void Update()
 	{
+		if (Data.gameState == Data.GameState.Konsole)
+		{
+			return;
+		}
 		InputInterpreter.Direction direction;
 		bool hasDirection = Data.inputInterpreter.GetDirection(out direction);
 		bool action = !blockClick && (Input.GetKeyDown(KeyCode.Return) || Input.GetMouseButtonUp(0));

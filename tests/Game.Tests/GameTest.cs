@@ -79,7 +79,19 @@ public abstract class GameTest
 
 	protected static void Click(string name)
 	{
-		Vector2 centre = Centre(name);
-		UnityHost.Click(centre.x, centre.y);
+		Click(Find(name));
+	}
+
+	protected static void Click(GameObject element)
+	{
+		Rect rect = element.GetComponent<GUIElement>().GetScreenRect();
+		UnityHost.Click(rect.x + rect.width / 2, rect.y + rect.height / 2);
+	}
+
+	protected static void TypeLine(string text)
+	{
+		UnityHost.Type(text);
+		UnityHost.Frame();
+		UnityHost.Press(KeyCode.Return);
 	}
 }
