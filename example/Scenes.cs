@@ -90,6 +90,24 @@ public static class Scenes
 		};
 		inGameMenuSystem.Buttons[0].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToGame;
 		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToMainMenu;
+		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().requester = Requester(inGameMenu);
+		SceneBuilder.Gui(inGameMenu, "InGameContinue", 0.2f, 0.2f, 200, 50).gameObject.AddComponent<InGame_Continue>();
+		SceneBuilder.Gui(inGameMenu, "InGameBackToMenu", 0.8f, 0.2f, 200, 50).gameObject.AddComponent<InGame_BackToMenu>();
+
+		GameObject speech = SceneBuilder.Child(global, "Speech");
+		speech.AddComponent<LocaManagerEdit>().handler = speech.AddComponent<AssetBundleHandler>();
+
+		GameObject dialog = SceneBuilder.Child(global, "Dialog");
+		MenuSystem dialogMenu = SceneBuilder.Child(dialog, "DialogMenu").AddComponent<MenuSystem>();
+		dialogMenu.isActiveOnStart = false;
+		dialogMenu.Buttons = new MenuButton[] { Button(dialogMenu.gameObject, "21", 0, 0.5f, 0.3f), Button(dialogMenu.gameObject, "22", 1, 0.5f, 0.2f) };
+		foreach (MenuButton choice in dialogMenu.Buttons)
+		{
+			MenuDialogButton dialogButton = choice.gameObject.AddComponent<MenuDialogButton>();
+			dialogButton.externSelectionDisplay = SceneBuilder.Gui(choice.gameObject, "Selected", 0, 0, 310, 70).gameObject;
+			dialogButton.action = choice.index == 0 ? MenuDialogButton.ActionType.DialogButton : MenuDialogButton.ActionType.DialogEndButton;
+		}
+		dialog.AddComponent<DialogManager>().dialogMenu = dialogMenu;
 
 		SceneBuilder.Child(global, "Konsole").AddComponent<ScriptKonsole>();
 		GameObject functions = SceneBuilder.Child(global, "ScriptFunctions");
@@ -118,6 +136,18 @@ public static class Scenes
 		initialize.konsole = true;
 	}
 
+	/// <summary>
+	/// A hidden requester with its confirm and cancel buttons.
+	/// </summary>
+	static EventMenuMain Requester(GameObject parent)
+	{
+		GameObject requester = SceneBuilder.Child(parent, "Requester");
+		EventMenuMain eventMenu = requester.AddComponent<EventMenuMain>();
+		eventMenu.buttons = new GameObject[] { SceneBuilder.Gui(requester, "RequesterYes", 0.4f, 0.5f, 150, 50).gameObject, SceneBuilder.Gui(requester, "RequesterNo", 0.6f, 0.5f, 150, 50).gameObject };
+		requester.SetActive(false);
+		return eventMenu;
+	}
+
 	static MenuButton Button(GameObject parent, string name, int index, float x, float y)
 	{
 		MenuButton button = SceneBuilder.Gui(parent, name, x, y, 300, 60).gameObject.AddComponent<MenuButton>();
@@ -135,10 +165,77 @@ public static class Scenes
 		newGame.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.ScriptButton;
 		MenuButton extras = Button(root, "19", 1, 0.5f, 0.6f);
 		extras.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.ScriptButton;
-		MenuButton quit = Button(root, "Quit", 2, 0.5f, 0.3f);
+		newGame.GetComponent<MenuActionButton>().deactivateMainmenu = true;
+		MenuButton more = Button(root, "More", 2, 0.5f, 0.5f);
+		MenuButton quit = Button(root, "Quit", 3, 0.5f, 0.3f);
 		quit.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.EndGame;
-		menu.Buttons = new MenuButton[] { newGame, extras, quit };
+		menu.Buttons = new MenuButton[] { newGame, extras, more, quit };
+		GameObject moreApps = MoreGames(scene);
+		MenuSwitchButton toMore = more.gameObject.AddComponent<MenuSwitchButton>();
+		toMore.MenuToSwitch = MoreMenu(scene, menu, moreApps);
+		toMore.moreGamesBtn = moreApps;
 		EasyMenu(scene);
+	}
+
+	/// <summary>
+	/// A submenu: two comparison buttons, a web link and a back button (also Escape).
+	/// </summary>
+	static GameObject MoreMenu(SceneBuilder scene, MenuSystem mainMenu, GameObject moreApps)
+	{
+		GameObject root = scene.Root("MoreMenu");
+		MenuSystem menu = root.AddComponent<MenuSystem>();
+		menu.isActiveOnStart = false;
+		menu.abortMenu = mainMenu;
+		GameObject comparison = SceneBuilder.Child(root, "Comparison");
+		ComponentComparison compare = comparison.AddComponent<ComponentComparison>();
+		compare.components = new GameObject[] { SceneBuilder.Child(comparison, "ComponentA"), SceneBuilder.Child(comparison, "ComponentB") };
+		menu.Buttons = new MenuButton[3];
+		for (int i = 0; i < 2; i++)
+		{
+			menu.Buttons[i] = Button(root, "Compare" + (char)('A' + i), i, 0.5f, 0.7f - i * 0.1f);
+			ComparisonMenuButton compareButton = menu.Buttons[i].gameObject.AddComponent<ComparisonMenuButton>();
+			compareButton.componentIndex = i;
+			compareButton.headScript = compare;
+		}
+		menu.Buttons[2] = Button(root, "Website", 2, 0.5f, 0.5f);
+		menu.Buttons[2].gameObject.AddComponent<URLButton>().url = "https://localhost/more";
+		menu.abortButton = Button(root, "MoreBack", 3, 0.5f, 0.3f);
+		menu.abortButton.gameObject.AddComponent<MenuBackButton>().moreGamesBtn = moreApps;
+		return root;
+	}
+
+	/// <summary>
+	/// The more-games button opens a page (blocking the menu) with a close and a store button.
+	/// </summary>
+	static GameObject MoreGames(SceneBuilder scene)
+	{
+		GameObject root = scene.Root("MoreGames");
+		GameObject canvas = SceneBuilder.Child(root, "MoreGamesCanvas");
+		GameObject open = UIButton(root, "MoreApps", 1700, 100);
+		open.AddComponent<MoreAppsBtn>();
+		MoreGamesButtons opener = open.AddComponent<MoreGamesButtons>();
+		opener.canvas = canvas;
+		opener._action = MoreGamesButtons.NewAction.Open;
+		open.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(opener.Action);
+		open.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(opener.Open);
+		MoreGamesButtons closer = UIButton(canvas, "MoreGamesClose", 1700, 900).AddComponent<MoreGamesButtons>();
+		closer.canvas = canvas;
+		closer._action = MoreGamesButtons.NewAction.Close;
+		closer.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(closer.Action);
+		closer.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(closer.Close);
+		MoreGamesButtons store = UIButton(canvas, "MoreGamesStore", 960, 540).AddComponent<MoreGamesButtons>();
+		store._action = MoreGamesButtons.NewAction.URL;
+		store.id = "123456";
+		store.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(store.Action);
+		return open;
+	}
+
+	static GameObject UIButton(GameObject parent, string name, float x, float y)
+	{
+		GameObject button = SceneBuilder.Child(parent, name, x, y);
+		button.AddComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
+		button.AddComponent<UnityEngine.UI.Button>();
+		return button;
 	}
 
 	/// <summary>

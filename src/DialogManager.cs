@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The dialogue menu: a menu system whose MenuDialogButtons are named by their choice rows. It is
-/// taken away while a choice plays, then shown again (displayDialog()) or closed (endDialog()).
+/// taken away while a choice plays, then shown again with the menu input (displayDialog()) or
+/// closed, giving the game state back (endDialog()).
 /// </summary>
 public class DialogManager : MonoBehaviour
 {
@@ -24,6 +25,7 @@ public class DialogManager : MonoBehaviour
 		dialogMenu.gameObject.SetActive(true);
 		Data.menuSystem = dialogMenu;
 		dialogMenu.GotSwitchedTo(false);
+		Data.ChangeGameState(Data.GameState.MainMenu);
 	}
 
 	public void EndDialog()

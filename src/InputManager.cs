@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Reads the input each frame and hands it to what the game state says: the active menu, the
-/// in-game menu (Escape), the running mini game, climbing or the click action.
+/// Reads the input each frame and hands it to what the game state says: in menus the active menu
+/// system (or the older menu manager), in the game the in-game menu (Escape), the running mini
+/// game, climbing, the tutorial book or the click action.
 /// </summary>
 public class InputManager : MonoBehaviour
 {
@@ -47,7 +48,22 @@ public class InputManager : MonoBehaviour
 		bool action = !blockClick && (Input.GetKeyDown(KeyCode.Return) || Input.GetMouseButtonUp(0));
 		bool abort = !blockClick && Input.GetKeyDown(KeyCode.Escape);
 
-		if (Data.menuSystem && Data.menuSystem.gameObject.activeInHierarchy)
+		if (Data.gameState == Data.GameState.MainMenu && !(Data.menuSystem && Data.menuSystem.gameObject.activeInHierarchy))
+		{
+			if (Data.menuManager)
+			{
+				if (hasDirection)
+				{
+					Data.menuManager.DirectionInput(direction);
+				}
+				if (action)
+				{
+					Data.menuManager.ActionInput();
+				}
+			}
+			return;
+		}
+		if (Data.gameState == Data.GameState.MainMenu)
 		{
 			if (MenuButton.blocked)
 			{

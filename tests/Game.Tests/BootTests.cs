@@ -27,7 +27,7 @@ public class BootTests : GameTest
 
 		Hover("Quit");
 
-		Assert.Equal(2, Data.menuSystem.selectionPointer);
+		Assert.Equal(3, Data.menuSystem.selectionPointer);
 		Assert.Same(Find("Quit").GetComponent<MenuButton>().highlight, Find("Quit").GetComponent<GUITexture>().texture);
 		Assert.Same(Find("5").GetComponent<MenuButton>().normal, Find("5").GetComponent<GUITexture>().texture);
 	}
