@@ -27,6 +27,10 @@ public static class Scenes
 		{
 			MainMenu(scene);
 		}
+		else if (name == "Village")
+		{
+			Village(scene);
+		}
 		scene.Activate();
 	}
 
@@ -36,6 +40,10 @@ public static class Scenes
 	/// </summary>
 	static void GameInitialize(SceneBuilder scene)
 	{
+		GameObject realCam = scene.Root("Main Camera");
+		realCam.tag = "MainCamera";
+		realCam.AddComponent<Camera>();
+
 		GameObject global = scene.Root("Global");
 		global.AddComponent<MainGameScript>();
 		global.AddComponent<InputManager>();
@@ -117,10 +125,6 @@ public static class Scenes
 		GameObject analyser = SceneBuilder.Child(global, "GameAnalyser");
 		analyser.AddComponent<GameAnalyser>().FPSCounter = SceneBuilder.Text(analyser, "FPSCounter", 0.95f, 0.95f).gameObject;
 
-		GameObject realCam = scene.Root("Main Camera");
-		realCam.tag = "MainCamera";
-		realCam.AddComponent<Camera>();
-
 		GameInitialize initialize = scene.Root("GameInitialize").AddComponent<GameInitialize>();
 		initialize.specialLanguageScene = string.Empty;
 		initialize.SequenceHolderObj = sequenceHolder;
@@ -148,6 +152,58 @@ public static class Scenes
 		return eventMenu;
 	}
 
+	/// <summary>
+	/// The first game scene: Return spawns the player and the camera rig (StartInScene).
+	/// </summary>
+	static void Village(SceneBuilder scene)
+	{
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		StartInScene start = scene.Root("Village").AddComponent<StartInScene>();
+		start.playableCharacterPrefab = Hero(prefabs);
+		start.masterCamPrefab = MasterCamRig(prefabs);
+		GameObject doorCam = scene.Root("DoorCam");
+		doorCam.tag = "CamHandler";
+		doorCam.transform.position = new Vector3(5, 2, -5);
+		doorCam.AddComponent<Animation>().AddClip(new AnimationClip { length = 2 }, "DoorPan");
+	}
+
+	static GameObject Hero(GameObject prefabs)
+	{
+		GameObject hero = SceneBuilder.Child(prefabs, "Hero");
+		hero.AddComponent<Animator>();
+		hero.AddComponent<CharacterBehavior_v2>();
+		hero.AddComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+		hero.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+		hero.layer = 9;
+		CharacterSetup setup = hero.AddComponent<CharacterSetup>();
+		setup.speakerName = "Hero";
+		setup.components = new CharacterSetup.CharacterComponent[0];
+		setup.HeadBone = SceneBuilder.Child(hero, "Head", 0, 1.7f, 0);
+		return hero;
+	}
+
+	/// <summary>
+	/// The orbit rig: pivot, rotation, strafer, scroller, adjuster and the camera.
+	/// </summary>
+	static GameObject MasterCamRig(GameObject prefabs)
+	{
+		GameObject rig = SceneBuilder.Child(prefabs, "MasterCam");
+		A3MasterCam masterCam = rig.AddComponent<A3MasterCam>();
+		rig.AddComponent<A3MCScroll>();
+		masterCam.locationAdjustment = SceneBuilder.Child(rig, "LocationAdjustment");
+		masterCam.lookAt = masterCam.locationAdjustment;
+		masterCam.rotationObject = SceneBuilder.Child(masterCam.locationAdjustment, "Rotation");
+		masterCam.straferObject = SceneBuilder.Child(masterCam.rotationObject, "Strafer");
+		masterCam.scroller = SceneBuilder.Child(masterCam.straferObject, "Scroller");
+		masterCam.adjuster = SceneBuilder.Child(masterCam.scroller, "Adjuster");
+		masterCam.cam = SceneBuilder.Child(masterCam.adjuster, "RigCamera");
+		masterCam.cam.AddComponent<Camera>();
+		masterCam.cam.tag = "MainCamera";
+		masterCam.collisionLayerMask = 1;
+		return rig;
+	}
+
 	static MenuButton Button(GameObject parent, string name, int index, float x, float y)
 	{
 		MenuButton button = SceneBuilder.Gui(parent, name, x, y, 300, 60).gameObject.AddComponent<MenuButton>();
@@ -169,12 +225,66 @@ public static class Scenes
 		MenuButton more = Button(root, "More", 2, 0.5f, 0.5f);
 		MenuButton quit = Button(root, "Quit", 3, 0.5f, 0.3f);
 		quit.gameObject.AddComponent<MenuActionButton>().action = MenuActionButton.ActionType.EndGame;
-		menu.Buttons = new MenuButton[] { newGame, extras, more, quit };
+		MenuButton options = Button(root, "Options", 4, 0.5f, 0.4f);
+		menu.Buttons = new MenuButton[] { newGame, extras, more, quit, options };
 		GameObject moreApps = MoreGames(scene);
 		MenuSwitchButton toMore = more.gameObject.AddComponent<MenuSwitchButton>();
 		toMore.MenuToSwitch = MoreMenu(scene, menu, moreApps);
 		toMore.moreGamesBtn = moreApps;
+		options.gameObject.AddComponent<MenuSwitchButton>().MenuToSwitch = OptionsMenu(scene, menu);
 		EasyMenu(scene);
+	}
+
+	/// <summary>
+	/// The options: a Sensitivity slider, a Subtitles checkbox, Language, control and camera
+	/// selections, and a back button (also Escape).
+	/// </summary>
+	static GameObject OptionsMenu(SceneBuilder scene, MenuSystem mainMenu)
+	{
+		GameObject root = scene.Root("OptionsMenu");
+		MenuOptionsSystem menu = root.AddComponent<MenuOptionsSystem>();
+		menu.isActiveOnStart = false;
+		menu.abortMenu = mainMenu;
+		menu.furtherDelay = 10;
+
+		MenuButton sensitivity = Button(root, "Sensitivity", 0, 0.15f, 0.8f);
+		MenuOptionBar bar = sensitivity.gameObject.AddComponent<MenuOptionBar>();
+		bar.valueName = "Sensitivity";
+		bar.start = SceneBuilder.Child(root, "BarStart", 0.3f, 0.8f);
+		bar.end = SceneBuilder.Child(root, "BarEnd", 0.7f, 0.8f);
+		bar.bar = SceneBuilder.Gui(root, "Bar", 0.5f, 0.8f, 0.4f * Screen.width, 40).gameObject;
+		bar.knob = SceneBuilder.Gui(root, "Knob", 0.3f, 0.8f, 20, 40).gameObject;
+		bar.knob.layer = 2;
+		bar.emptyButton = SceneBuilder.Gui(root, "BarEmpty", 0.25f, 0.8f, 40, 40).gameObject;
+
+		MenuButton subtitles = Button(root, "Subtitles", 1, 0.15f, 0.65f);
+		MenuOptionCheckbox checkbox = subtitles.gameObject.AddComponent<MenuOptionCheckbox>();
+		checkbox.valueName = "Subtitles";
+		checkbox.checkBox = SceneBuilder.Gui(root, "SubtitlesBox", 0.3f, 0.65f, 40, 40).gameObject;
+		checkbox.checkedTexture = new Texture2D(40, 40);
+		checkbox.uncheckedTexture = new Texture2D(40, 40);
+
+		MenuButton[] buttons = { sensitivity, subtitles, Selection(root, "Language", 2, 0.5f, "German", "English"), Selection(root, "Control", 3, 0.35f, "Mouse", "Touch", "Gamepad"), Selection(root, "CamSystem", 4, 0.2f, "Fix", "Free") };
+		buttons[2].GetComponent<MenuOptionSelection>().displayMessage = true;
+		menu.Buttons = buttons;
+		menu.abortButton = Button(root, "OptionsBack", 5, 0.15f, 0.05f);
+		menu.abortButton.gameObject.AddComponent<MenuBackButton>();
+		return root;
+	}
+
+	static MenuButton Selection(GameObject root, string option, int index, float y, params string[] entries)
+	{
+		MenuButton button = Button(root, option, index, 0.15f, y);
+		MenuOptionSelection selection = button.gameObject.AddComponent<MenuOptionSelection>();
+		selection.valueName = option;
+		selection.checkedTexture = new Texture2D(40, 40);
+		selection.uncheckedTexture = new Texture2D(40, 40);
+		selection.options = new GameObject[entries.Length];
+		for (int i = 0; i < entries.Length; i++)
+		{
+			selection.options[i] = SceneBuilder.Gui(root, entries[i], 0.35f + i * 0.15f, y, 100, 40).gameObject;
+		}
+		return button;
 	}
 
 	/// <summary>

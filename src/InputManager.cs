@@ -39,7 +39,7 @@ public class InputManager : MonoBehaviour
 
 	void Update()
 	{
-		if (Data.gameState == Data.GameState.Konsole)
+		if (Data.gameState == Data.GameState.Konsole || Data.inputManager != this)
 		{
 			return;
 		}

@@ -1,6 +1,8 @@
 // Stand-in for Unity's player loop (not Unity itself): the host's side - reset the scene, feed
 // input, run frames. Each frame runs Start, triggers, mouse messages, Update, coroutines,
-// animation and audio, OnAnimatorIK, LateUpdate, OnGUI, then destroys and scene loads.
+// animation and audio, OnAnimatorIK, LateUpdate, OnGUI, then destroys and scene loads. Mouse
+// messages go to the topmost GUI element under the pointer (not on layer 2, Ignore Raycast), else
+// to the collider Camera.main's ray hits.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -245,7 +247,7 @@ namespace UnityEngine
 				if (go.destroyed || !go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
 				{
-					if (c is GUIElement g && g.enabled && g.HitTest(Input.mousePosition) && go.transform.position.z > depth)
+					if (c is GUIElement g && g.enabled && go.layer != 2 && g.HitTest(Input.mousePosition) && go.transform.position.z > depth)
 					{
 						target = go;
 						depth = go.transform.position.z;
