@@ -26,11 +26,12 @@ public sealed class SceneBuilder
 	}
 
 	/// <summary>
-	/// A GUITexture centred at (x, y) of the screen, width by height pixels (its scale adds no size).
+	/// A GUITexture centred at (x, y) of the screen, width by height pixels (its scale adds no size);
+	/// a higher z lies on top.
 	/// </summary>
-	public static GUITexture Gui(GameObject parent, string name, float x, float y, float width, float height)
+	public static GUITexture Gui(GameObject parent, string name, float x, float y, float width, float height, float z = 0)
 	{
-		GUITexture texture = Child(parent, name, x, y).AddComponent<GUITexture>();
+		GUITexture texture = Child(parent, name, x, y, z).AddComponent<GUITexture>();
 		texture.transform.localScale = Vector3.zero;
 		texture.pixelInset = new Rect(-width / 2, -height / 2, width, height);
 		texture.texture = new Texture2D((int)width, (int)height);

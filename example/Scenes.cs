@@ -98,7 +98,12 @@ public static class Scenes
 		};
 		inGameMenuSystem.Buttons[0].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToGame;
 		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().action = MenuActionButton.ActionType.BackToMainMenu;
-		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().requester = Requester(inGameMenu);
+		inGameMenuSystem.Buttons[1].GetComponent<MenuActionButton>().requester = Requester(inGameMenu, "Requester");
+		MenuSwitchButton toSave = Button(inGameMenu, "Save", 2, 0.5f, 0.5f).gameObject.AddComponent<MenuSwitchButton>();
+		toSave.infoForNextMenu = true;
+		toSave.MenuToSwitch = SaveMenu(global, "SaveMenu", inGameMenuSystem);
+		inGameMenuSystem.Buttons = new MenuButton[] { inGameMenuSystem.Buttons[0], inGameMenuSystem.Buttons[1], toSave.GetComponent<MenuButton>() };
+		Tutorial(global);
 		SceneBuilder.Gui(inGameMenu, "InGameContinue", 0.2f, 0.2f, 200, 50).gameObject.AddComponent<InGame_Continue>();
 		SceneBuilder.Gui(inGameMenu, "InGameBackToMenu", 0.8f, 0.2f, 200, 50).gameObject.AddComponent<InGame_BackToMenu>();
 
@@ -143,11 +148,11 @@ public static class Scenes
 	/// <summary>
 	/// A hidden requester with its confirm and cancel buttons.
 	/// </summary>
-	static EventMenuMain Requester(GameObject parent)
+	static EventMenuMain Requester(GameObject parent, string name)
 	{
-		GameObject requester = SceneBuilder.Child(parent, "Requester");
+		GameObject requester = SceneBuilder.Child(parent, name);
 		EventMenuMain eventMenu = requester.AddComponent<EventMenuMain>();
-		eventMenu.buttons = new GameObject[] { SceneBuilder.Gui(requester, "RequesterYes", 0.4f, 0.5f, 150, 50).gameObject, SceneBuilder.Gui(requester, "RequesterNo", 0.6f, 0.5f, 150, 50).gameObject };
+		eventMenu.buttons = new GameObject[] { SceneBuilder.Gui(requester, name + "Yes", 0.4f, 0.5f, 150, 50, 1).gameObject, SceneBuilder.Gui(requester, name + "No", 0.6f, 0.5f, 150, 50, 1).gameObject };
 		requester.SetActive(false);
 		return eventMenu;
 	}
@@ -204,6 +209,75 @@ public static class Scenes
 		return rig;
 	}
 
+	/// <summary>
+	/// The slot menu for saving (in game) or loading (main menu): six slots and the autosave
+	/// entry, laid out by screen fractions, with the picture and date of the selected slot.
+	/// </summary>
+	static GameObject SaveMenu(GameObject parent, string name, MenuSystem abortMenu)
+	{
+		GameObject root = SceneBuilder.Child(parent, name);
+		SaveMenuScript menu = root.AddComponent<SaveMenuScript>();
+		menu.isActiveOnStart = false;
+		menu.abortMenu = abortMenu;
+		menu.Buttons = new MenuButton[SaveGameManager.slotCount + 1];
+		EventMenuMain requester = Requester(root, name + "Requester");
+		for (int i = 0; i < menu.Buttons.Length; i++)
+		{
+			GameObject slot = SceneBuilder.Gui(root, name + "Slot" + i, 0, 0, 0, 0).gameObject;
+			slot.AddComponent<GUI_SaP_ObjRelative>().screenFraction = new Rect(0.1f, 0.85f - i * 0.1f, 0.3f, 0.07f);
+			MenuButton button = slot.AddComponent<MenuButton>();
+			button.index = i;
+			button.normal = button.highlight = new Texture2D(1, 1);
+			MenuSaveLoadButton action = slot.AddComponent<MenuSaveLoadButton>();
+			action.action = MenuSaveLoadButton.ActionType.AutoLoad;
+			action.saveRequester = requester;
+			action.loadRequester = requester;
+			menu.Buttons[i] = button;
+		}
+		menu.autoSaveButton = menu.Buttons[SaveGameManager.slotCount].gameObject;
+		menu.buttonTextPrefab = SceneBuilder.Text(root, name + "SlotText", 0, 0);
+		menu.buttonTextPrefab.gameObject.AddComponent<GUI_SaP_Text>();
+		menu.autoSaveButtonTextPrefab = menu.buttonTextPrefab;
+		menu.autoSaveButtonTextHeaderPrefab = SceneBuilder.Text(root, name + "AutoSaveHeader", 0.1f, 0.3f, "Autosave");
+		menu.autoSaveButtonTextHeaderPrefab.gameObject.AddComponent<GUI_SaP_Text>();
+		menu.title = SceneBuilder.Text(root, name + "Title", 0.5f, 0.95f, name);
+		menu.subtitle = SceneBuilder.Text(root, name + "Date", 0.7f, 0.3f);
+		menu.subtitle.gameObject.AddComponent<GUI_SaP_Text>();
+		menu.picture = SceneBuilder.Gui(root, name + "Picture", 0.7f, 0.6f, 480, 270).gameObject;
+		menu.abortButton = Button(root, name + "Back", SaveGameManager.slotCount + 1, 0.7f, 0.1f);
+		menu.abortButton.gameObject.AddComponent<MenuBackButton>();
+		return root;
+	}
+
+	/// <summary>
+	/// The tutorial book overlay: a page plane with its text and picture, a label per book, and
+	/// buttons to turn pages, switch books and close.
+	/// </summary>
+	static void Tutorial(GameObject global)
+	{
+		GameObject root = SceneBuilder.Child(global, "Tutorial");
+		TutorialManagerOverlay tutorial = root.AddComponent<TutorialManagerOverlay>();
+		tutorial.overlay = SceneBuilder.Child(root, "TutorialOverlay");
+		tutorial.swipePlane = SceneBuilder.Gui(tutorial.overlay, "SwipePlane", 0, 0, 0, 0);
+		tutorial.swipePlane.gameObject.AddComponent<GUI_ScaleAndPosition>().screenFraction = new Rect(0.2f, 0.2f, 0.6f, 0.6f);
+		tutorial.text = SceneBuilder.Text(tutorial.overlay, "TutorialText", 0.22f, 0.78f);
+		tutorial.text.gameObject.AddComponent<ScaleGUIText>();
+		tutorial.picture = SceneBuilder.Gui(tutorial.overlay, "TutorialPicture", 0.65f, 0.5f, 200, 200, 1).gameObject;
+		tutorial.labels = new GameObject[] { SceneBuilder.Gui(tutorial.overlay, "BookLabel0", 0.25f, 0.85f, 100, 40, 1).gameObject, SceneBuilder.Gui(tutorial.overlay, "BookLabel1", 0.35f, 0.85f, 100, 40, 1).gameObject };
+		string[] buttons = { "TutorialLeft", "TutorialRight", "TutorialClose", "", "TutorialBook1" };
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			if (buttons[i] == string.Empty)
+			{
+				continue;
+			}
+			TutorialManagerButton button = SceneBuilder.Gui(tutorial.overlay, buttons[i], 0.3f + i * 0.1f, 0.15f, 80, 40, 1).gameObject.AddComponent<TutorialManagerButton>();
+			button.action = (TutorialManagerButton.Action)i;
+			button.script = tutorial;
+			button.book = 1;
+		}
+	}
+
 	static MenuButton Button(GameObject parent, string name, int index, float x, float y)
 	{
 		MenuButton button = SceneBuilder.Gui(parent, name, x, y, 300, 60).gameObject.AddComponent<MenuButton>();
@@ -232,6 +306,9 @@ public static class Scenes
 		toMore.MenuToSwitch = MoreMenu(scene, menu, moreApps);
 		toMore.moreGamesBtn = moreApps;
 		options.gameObject.AddComponent<MenuSwitchButton>().MenuToSwitch = OptionsMenu(scene, menu);
+		MenuButton load = Button(root, "Load", 5, 0.5f, 0.2f);
+		load.gameObject.AddComponent<MenuSwitchButton>().MenuToSwitch = SaveMenu(scene.Root("LoadMenuRoot"), "LoadMenu", menu);
+		menu.Buttons = new MenuButton[] { newGame, extras, more, quit, options, load };
 		EasyMenu(scene);
 	}
 

@@ -324,7 +324,7 @@ public class TutorialManagerOverlay : MonoBehaviour {
         // Each saved row is rebuilt from the data tables into the slot matching its position in
         // the list.
         entrysIndecies = new List<int>();
-        if (indices.Length <= 1)
+        if (data == string.Empty)
         {
             return;
         }
