@@ -171,6 +171,16 @@ public static class Scenes
 		doorCam.tag = "CamHandler";
 		doorCam.transform.position = new Vector3(5, 2, -5);
 		doorCam.AddComponent<Animation>().AddClip(new AnimationClip { length = 2 }, "DoorPan");
+
+		GameObject zoomCamera = scene.Root("ZoomCamera");
+		zoomCamera.AddComponent<Camera>().enabled = false;
+		zoomCamera.AddComponent<ScrollCamera>();
+		ScrollCamera_ZoomInput zoom = zoomCamera.AddComponent<ScrollCamera_ZoomInput>();
+		zoom.cam = zoomCamera.GetComponent<Camera>();
+		zoom.start = KeyCode.Z;
+		zoom.start2 = KeyCode.X;
+		zoom.start3 = KeyCode.C;
+		scene.Root("testobject").transform.position = new Vector3(0, 0, 10);
 	}
 
 	static GameObject Hero(GameObject prefabs)

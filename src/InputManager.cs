@@ -91,6 +91,10 @@ public class InputManager : MonoBehaviour
 		switch (Data.gameState)
 		{
 			case Data.GameState.Normal:
+				if (CameraManager.MasterCam)
+				{
+					LookInput(CameraManager.MasterCam.GetComponent<A3MasterCam>());
+				}
 				if (abort && Data.inGameMenu)
 				{
 					OpenInGameMenu();
@@ -137,6 +141,26 @@ public class InputManager : MonoBehaviour
 		Data.menuSystem.GotSwitchedTo(false);
 		Data.ChangeGameState(Data.GameState.MainMenu);
 		Time.timeScale = 0;
+	}
+
+	/// <summary>
+	/// The mouse turns the master cam; without horizontal input it may turn by itself again.
+	/// </summary>
+	void LookInput(A3MasterCam masterCam)
+	{
+		float horizontal = Input.GetAxis("Mouse X");
+		if (horizontal != 0)
+		{
+			masterCam.AdjustHorizontal(horizontal);
+		}
+		else
+		{
+			masterCam.NoHorizontal();
+		}
+		if (Input.GetAxis("Mouse Y") != 0)
+		{
+			masterCam.AdjustVertical(Input.GetAxis("Mouse Y"));
+		}
 	}
 
 	/// <summary>
