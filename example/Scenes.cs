@@ -195,6 +195,16 @@ public static class Scenes
 		setup.speakerName = "Hero";
 		setup.components = new CharacterSetup.CharacterComponent[0];
 		setup.HeadBone = SceneBuilder.Child(hero, "Head", 0, 1.7f, 0);
+		hero.AddComponent<InteractionBehavior>().cBehav = hero.GetComponent<CharacterBehavior_v2>();
+		hero.AddComponent<Animation>().AddClip(new AnimationClip { length = 1 }, "Int_PushButton");
+		ClimbHandler climb = hero.AddComponent<ClimbHandler>();
+		climb.enabled = false;
+		climb.jumpSounds = new AudioClip[0];
+		climb.ClimpComponentCollider = SceneBuilder.Child(hero, "ClimbReach", 0, 1, 0);
+		climb.ClimpComponentCollider.AddComponent<BoxCollider>().size = new Vector3(200, 200, 200);
+		climb.ClimpComponentCollider.GetComponent<BoxCollider>().isTrigger = true;
+		climb.ClimpComponentCollider.AddComponent<ClimbCollider>().characterObject = hero;
+		climb.ClimpComponentCollider.SetActive(false);
 		return hero;
 	}
 

@@ -164,10 +164,15 @@ public class InputManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The stick direction against each climb direction, best match first.
+	/// Space asks for a jump, then the stick direction goes against each climb direction, best
+	/// match first; LeftControl lets go.
 	/// </summary>
 	void ClimbInput(ClimbHandler climbHandler)
 	{
+		if (Input.GetKeyDown(KeyCode.Space))
+		{
+			climbHandler.Jump();
+		}
 		Vector3 stick = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0);
 		if (stick.sqrMagnitude > 0.01f)
 		{
@@ -180,10 +185,6 @@ public class InputManager : MonoBehaviour
 			}
 			angles.Sort((a, b) => a.angle.CompareTo(b.angle));
 			climbHandler.GiveInput(angles);
-		}
-		if (Input.GetKeyDown(KeyCode.Space))
-		{
-			climbHandler.Jump();
 		}
 		if (Input.GetKeyDown(KeyCode.LeftControl))
 		{

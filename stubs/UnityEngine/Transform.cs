@@ -39,6 +39,8 @@ namespace UnityEngine
 			if (newParent != null) newParent.children.Add(this);
 		}
 
+		public bool IsChildOf(Transform other) { return this == other || (parentTransform != null && parentTransform.IsChildOf(other)); }
+
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		public int childCount { get { return children.Count; } }

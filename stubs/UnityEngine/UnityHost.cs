@@ -208,6 +208,8 @@ namespace UnityEngine
 			if (c.waitingFor is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
 		}
 
+		/// <summary>Trigger enter and exit between colliders whose boxes start or stop overlapping; a
+		/// collider and those of its children belong to one body and never touch.</summary>
 		static void Triggers()
 		{
 			List<Collider> colliders = new List<Collider>();
@@ -225,7 +227,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger)) continue;
+					if (a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform) || !(a.isTrigger || b.isTrigger)) continue;
 					bool overlap = a.bounds.Intersects(b.bounds);
 					bool was = touching.Contains((a, b));
 					if (overlap == was) continue;

@@ -25,6 +25,8 @@ public abstract class GameTest
 		MenuButton.blocked = false;
 		MenuOptionSelection.blocked = false;
 		Data.menuSystem = null;
+		Data.Player = null;
+		Data.speakerTable.Clear();
 		CameraManager.camObj.Clear();
 		CameraManager.camSettings.Clear();
 		CameraManager.MasterCam = null;
