@@ -104,6 +104,13 @@ public static class Scenes
 		toSave.MenuToSwitch = SaveMenu(global, "SaveMenu", inGameMenuSystem);
 		inGameMenuSystem.Buttons = new MenuButton[] { inGameMenuSystem.Buttons[0], inGameMenuSystem.Buttons[1], toSave.GetComponent<MenuButton>() };
 		Tutorial(global);
+		GameObject cursor = SceneBuilder.Gui(global, "Cursor", 0, 0, 32, 32, 9).gameObject;
+		cursor.layer = 2;
+		cursor.AddComponent<MouseCursor>();
+		GameObject blend = SceneBuilder.Child(global, "Blend");
+		Blending blending = blend.AddComponent<Blending>();
+		blending.plane = SceneBuilder.Gui(blend, "BlendPlane", 0.5f, 0.5f, 0, 0, 5).gameObject;
+		blending.text = SceneBuilder.Text(blend, "BlendText", 0.5f, 0.5f).gameObject;
 		SceneBuilder.Gui(inGameMenu, "InGameContinue", 0.2f, 0.2f, 200, 50).gameObject.AddComponent<InGame_Continue>();
 		SceneBuilder.Gui(inGameMenu, "InGameBackToMenu", 0.8f, 0.2f, 200, 50).gameObject.AddComponent<InGame_BackToMenu>();
 
@@ -279,7 +286,7 @@ public static class Scenes
 		TutorialManagerOverlay tutorial = root.AddComponent<TutorialManagerOverlay>();
 		tutorial.overlay = SceneBuilder.Child(root, "TutorialOverlay");
 		tutorial.swipePlane = SceneBuilder.Gui(tutorial.overlay, "SwipePlane", 0, 0, 0, 0);
-		tutorial.swipePlane.gameObject.AddComponent<GUI_ScaleAndPosition>().screenFraction = new Rect(0.2f, 0.2f, 0.6f, 0.6f);
+		tutorial.swipePlane.gameObject.AddComponent<GUI_ScaleAndPosition>().screenFraction = new Rect(0.2f, 0.2f, 0.3f, 0.6f);
 		tutorial.text = SceneBuilder.Text(tutorial.overlay, "TutorialText", 0.22f, 0.78f);
 		tutorial.text.gameObject.AddComponent<ScaleGUIText>();
 		tutorial.picture = SceneBuilder.Gui(tutorial.overlay, "TutorialPicture", 0.65f, 0.5f, 200, 200, 1).gameObject;

@@ -135,6 +135,7 @@ public static class ScriptInterpreter
 			case "SwitchPlayer": SwitchPlayer(para); return;
 			case "BackToMenu": BackToMenu(); return;
 			case "LoadScene": EnterScene(para); return;
+			case "startMiniGame": StartMiniGame(Arguments(para)[0]); return;
 			case "StartTimer": StartTimer(para); return;
 			case "StopTimer": StopTimer(); return;
 			case "StopAllAtmos": StopAllAtmos(); return;
@@ -220,6 +221,16 @@ public static class ScriptInterpreter
 		ClearOrders();
 		Data.ChangeOverallGameState(Data.GameState.Normal);
 		Data.LoadScene(Arguments(para)[0], string.Empty, true);
+	}
+
+	/// <summary>
+	/// "name)": the mini game on the object of that name starts and gets the input.
+	/// </summary>
+	static void StartMiniGame(string name)
+	{
+		MiniGame miniGame = GameObject.Find(name).GetComponent<MiniGame>();
+		Data.inputManager.miniGame = miniGame;
+		miniGame.StartGame();
 	}
 
 	/// <summary>

@@ -126,6 +126,12 @@ public class TutorialManagerOverlay : MonoBehaviour {
         }
         print("Entrys: " + entrysIndecies.Count);
 
+        // The name table maps each entry's name to the book that holds it.
+        if (entryDictionary.Count == 0)
+            entryDictionary.Add(new Dictionary<string, int>());
+        foreach (TutorialEntry entry in newEntrys)
+            entryDictionary[0][entry.name] = entrysFull.IndexOf(newEntrys);
+
         initialized = true;
     }
 
