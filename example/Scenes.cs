@@ -333,10 +333,38 @@ public static class Scenes
 		toMore.MenuToSwitch = MoreMenu(scene, menu, moreApps);
 		toMore.moreGamesBtn = moreApps;
 		options.gameObject.AddComponent<MenuSwitchButton>().MenuToSwitch = OptionsMenu(scene, menu);
+		Downloads(scene, root);
 		MenuButton load = Button(root, "Load", 5, 0.5f, 0.2f);
 		load.gameObject.AddComponent<MenuSwitchButton>().MenuToSwitch = SaveMenu(scene.Root("LoadMenuRoot"), "LoadMenu", menu);
 		menu.Buttons = new MenuButton[] { newGame, extras, more, quit, options, load };
 		EasyMenu(scene);
+	}
+
+	/// <summary>
+	/// The language download: a button asks, the alert's OK (response "0") starts it; an overlay
+	/// shows the file and the progress with a cancel button. The version shows in a corner.
+	/// </summary>
+	static void Downloads(SceneBuilder scene, GameObject mainMenu)
+	{
+		GameObject root = scene.Root("Downloads");
+		DownloadManager download = root.AddComponent<DownloadManager>();
+		download.blackPlane = SceneBuilder.Child(root, "DownloadPlane");
+		download.header = SceneBuilder.Child(download.blackPlane, "DownloadHeader");
+		download.text = SceneBuilder.Child(download.blackPlane, "DownloadProgress").AddComponent<UnityEngine.UI.Text>();
+		download.text02 = SceneBuilder.Child(download.blackPlane, "DownloadFile").AddComponent<UnityEngine.UI.Text>();
+		download.cancelButton = UIButton(download.blackPlane, "DownloadCancel", 960, 200);
+		download.cancelButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(download.CancelDownload);
+		download.cancelButtonText = download.cancelButton.AddComponent<UnityEngine.UI.Text>();
+		download.germanTexts = new[] { "Download abgebrochen", "Download erfolgreich", "Keine Internetverbindung", "Abbrechen" };
+		download.englishTexts = new[] { "Download cancelled", "Download successful", "No internet connection", "Cancel" };
+		LoadAssets assets = root.AddComponent<LoadAssets>();
+		assets.dlm = download;
+		assets.url = "http://localhost:8080/";
+		assets.files = new[] { "hero.bundle" };
+		assets.MAINMENU = mainMenu;
+		UIButton(root, "DownloadEnglish", 200, 100).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => assets.AlertBeforeDownload(false, "en"));
+		UIButton(root, "AlertOk", 200, 200).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => assets.AlertResponse("0"));
+		SceneBuilder.Text(root, "Version", 0.9f, 0.05f).gameObject.AddComponent<VersionNumber>();
 	}
 
 	/// <summary>
