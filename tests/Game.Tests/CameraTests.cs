@@ -9,18 +9,6 @@ public class CameraTests : GameTest
 		get { return CameraManager.MasterCam.GetComponent<A3MasterCam>(); }
 	}
 
-	/// <summary>
-	/// New game, then Return in the village: player and camera rig through StartInScene.
-	/// </summary>
-	static void EnterVillage()
-	{
-		Boot();
-		Hover("5");
-		Click("5");
-		UnityHost.Run(0.2f);
-		UnityHost.Press(KeyCode.Return);
-	}
-
 	[Fact]
 	public void ReturnInASceneEnteredDirectlySpawnsPlayerAndRig()
 	{

@@ -258,8 +258,7 @@ public class DownloadTests : GameTest, IDisposable
 		Boot();
 		Assert.Equal("Version 1.0", Find("Version").GetComponent<GUIText>().text);
 
-		Hover("19");
-		Click("19");
+		Choose("19");
 		UnityHost.Run(0.1f);
 		EasyMenu_Button button = EasyMenu.instance.levels[0].buttons[0].buttonScript;
 		Rect area = button.GetComponent<GUITexture>().GetScreenRect();

@@ -90,6 +90,31 @@ public abstract class GameTest
 		UnityHost.Click(rect.x + rect.width / 2, rect.y + rect.height / 2);
 	}
 
+	protected static void Choose(string button)
+	{
+		Hover(button);
+		Click(button);
+	}
+
+	/// <summary>
+	/// New game from the main menu, into the village.
+	/// </summary>
+	protected static void StartNewGame()
+	{
+		Boot();
+		Choose("5");
+		UnityHost.Run(0.2f);
+	}
+
+	/// <summary>
+	/// New game, then Return in the village: player and camera rig through StartInScene.
+	/// </summary>
+	protected static void EnterVillage()
+	{
+		StartNewGame();
+		UnityHost.Press(KeyCode.Return);
+	}
+
 	protected static void TypeLine(string text)
 	{
 		UnityHost.Type(text);

@@ -3,15 +3,6 @@ using Xunit;
 
 public class GamesTests : GameTest
 {
-	static void EnterVillage()
-	{
-		Boot();
-		Hover("5");
-		Click("5");
-		UnityHost.Run(0.2f);
-		UnityHost.Press(KeyCode.Return);
-	}
-
 	[Fact]
 	public void ClickSequenceTakesTheInputsAndRunsItsResult()
 	{

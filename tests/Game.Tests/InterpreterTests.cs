@@ -81,8 +81,7 @@ public class InterpreterTests : GameTest
 	{
 		Boot();
 
-		Hover("19");
-		Click("19");
+		Choose("19");
 		UnityHost.Run(0.1f);
 		EasyMenu_Menu menu = EasyMenu.instance;
 		Assert.Equal(2, menu.levels[0].buttons.Length);

@@ -4,23 +4,10 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static void Choose(string button)
-	{
-		Hover(button);
-		Click(button);
-	}
-
 	static void ClickUI(string name)
 	{
 		Vector3 position = Find(name).transform.position;
 		UnityHost.Click(position.x, position.y);
-	}
-
-	static void StartNewGame()
-	{
-		Boot();
-		Choose("5");
-		UnityHost.Run(0.2f);
 	}
 
 	[Fact]

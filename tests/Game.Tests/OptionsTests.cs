@@ -12,8 +12,7 @@ public class OptionsTests : GameTest
 	static void OpenOptions()
 	{
 		Boot();
-		Hover("Options");
-		Click("Options");
+		Choose("Options");
 		UnityHost.Frame();
 	}
 
@@ -148,11 +147,7 @@ public class OptionsTests : GameTest
 	[Fact]
 	public void SensitivityReachesTheMasterCam()
 	{
-		Boot();
-		Hover("5");
-		Click("5");
-		UnityHost.Run(0.2f);
-		UnityHost.Press(KeyCode.Return);
+		EnterVillage();
 
 		Option("Sensitivity").Value = 1;
 		Options.OptionsGotChanged();

@@ -10,19 +10,6 @@ public class SaveTests : GameTest
 		return Application.persistentDataPath + "/SaveGames/" + name;
 	}
 
-	static void Choose(string button)
-	{
-		Hover(button);
-		Click(button);
-	}
-
-	static void StartNewGame()
-	{
-		Boot();
-		Choose("5");
-		UnityHost.Run(0.2f);
-	}
-
 	static void SaveToFirstEntry()
 	{
 		UnityHost.Press(KeyCode.Escape);

@@ -6,15 +6,6 @@ using Xunit;
 
 public class WorldTests : GameTest
 {
-	static void EnterVillage()
-	{
-		Boot();
-		Hover("5");
-		Click("5");
-		UnityHost.Run(0.2f);
-		UnityHost.Press(KeyCode.Return);
-	}
-
 	static GameObject Box(string name, Vector3 position, float size = 1)
 	{
 		GameObject box = new GameObject(name);
