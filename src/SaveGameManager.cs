@@ -118,12 +118,17 @@ public static class SaveGameManager
 
 	static SaveGameInfo NewInfo()
 	{
-		SaveGameInfo info = new SaveGameInfo();
-		info.dateReal = DateTime.Now;
-		info.date = info.dateReal.ToString("dd.MM.yyyy HH:mm", CultureInfo.InvariantCulture);
 		string title = Data.aObj[Data.currentSceneIndex, 6];
 		int textIndex;
-		info.title = int.TryParse(title, out textIndex) ? Data.aText[textIndex] : title;
+		return Info(int.TryParse(title, out textIndex) ? Data.aText[textIndex] : title, DateTime.Now);
+	}
+
+	static SaveGameInfo Info(string title, DateTime dateReal)
+	{
+		SaveGameInfo info = new SaveGameInfo();
+		info.title = title;
+		info.dateReal = dateReal;
+		info.date = dateReal.ToString("dd.MM.yyyy HH:mm", CultureInfo.InvariantCulture);
 		return info;
 	}
 
@@ -154,11 +159,7 @@ public static class SaveGameManager
 	static SaveGameInfo ReadInfo(string name)
 	{
 		string[] lines = File.ReadAllText(SavePath(name + ".sav")).Split('\n');
-		SaveGameInfo info = new SaveGameInfo();
-		info.title = lines[1];
-		info.dateReal = new DateTime(long.Parse(lines[2]));
-		info.date = info.dateReal.ToString("dd.MM.yyyy HH:mm", CultureInfo.InvariantCulture);
-		return info;
+		return Info(lines[1], new DateTime(long.Parse(lines[2])));
 	}
 
 	static Texture2D ReadPicture(string name)

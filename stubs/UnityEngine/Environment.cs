@@ -14,13 +14,12 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1;
 
 		internal static void Reset()
 		{
-			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0;
+			deltaTime = unscaledDeltaTime = time = 0;
 			frameCount = 0;
 			timeScale = 1;
 		}
@@ -31,7 +30,6 @@ namespace UnityEngine
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += dt;
 		}
 	}
 
@@ -198,8 +196,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Application.Log(message == null ? "Null" : message.ToString(), LogType.Log); }
-		public static void LogWarning(object message) { Application.Log(message.ToString(), LogType.Warning); }
-		public static void LogError(object message) { Application.Log(message.ToString(), LogType.Error); }
 		public static void LogException(Exception e) { Application.Log(e.ToString(), LogType.Exception); }
 
 		/// <summary>Draws nothing: the stand-in renders nothing.</summary>

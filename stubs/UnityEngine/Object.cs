@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 
-		public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object o)
@@ -180,16 +178,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c)) return c;
 			}
 			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> found = new List<T>();
-			foreach (Component c in components)
-			{
-				if (c is T t) found.Add(t);
-			}
-			return found.ToArray();
 		}
 
 		public T GetComponentInChildren<T>()

@@ -151,7 +151,7 @@ public class MenuTests : GameTest
 		Assert.Equal(Data.GameState.MainMenu, Data.gameState);
 
 		Choose("21");
-		Assert.False(Find("Dialog").transform.GetChild(0).gameObject.activeSelf);
+		Assert.Null(Find("DialogMenu"));
 		UnityHost.Run(0.1f);
 		Assert.Equal("chosen", Data.aObj[21, 3]);
 		Assert.True(Find("DialogMenu").activeSelf);
