@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -16,18 +17,30 @@ public static class Program
 		Application.quitting += () => quit = true;
 		SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
 		SceneManager.LoadScene("IntroScene");
-		UnityHost.Run(3f);
+		Run(3f);
 		string line;
 		while (!quit && (line = Console.ReadLine()) != null)
 		{
 			Feed(line.Trim());
-			UnityHost.Run(0.5f);
+			Run(0.5f);
 		}
 		if (!quit)
 		{
-			UnityHost.Run(3f);
+			Run(3f);
 		}
 		Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ", game state " + Data.gameState + ", overall " + Data.overallGameState);
+	}
+
+	/// <summary>
+	/// Frames of 1/60 s, with a few milliseconds of real time each so downloads can arrive.
+	/// </summary>
+	static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 1f / 60f)
+		{
+			UnityHost.Frame();
+			Thread.Sleep(5);
+		}
 	}
 
 	static void Feed(string line)

@@ -188,6 +188,28 @@ public static class Scenes
 		zoom.start2 = KeyCode.X;
 		zoom.start3 = KeyCode.C;
 		scene.Root("testobject").transform.position = new Vector3(0, 0, 10);
+		scene.Root("Start").transform.position = new Vector3(3, 0, 3);
+		SlideGame(scene);
+	}
+
+	/// <summary>
+	/// The slide game of row 24 (started by row 25, FerryStart): the ferry slides from the rock
+	/// towards the target.
+	/// </summary>
+	static void SlideGame(SceneBuilder scene)
+	{
+		SlideGameMain game = scene.Root("Ferry").AddComponent<SlideGameMain>();
+		game.player = SceneBuilder.Child(game.gameObject, "Passenger");
+		game.arrowForward = SceneBuilder.Child(game.gameObject, "ArrowForward");
+		game.arrowBack = SceneBuilder.Child(game.gameObject, "ArrowBack");
+		game.arrowLeft = SceneBuilder.Child(game.gameObject, "ArrowLeft");
+		game.arrowRight = SceneBuilder.Child(game.gameObject, "ArrowRight");
+		game.transform.position = new Vector3(50, 0, 0);
+		scene.Root("24").AddComponent<SlideGameInterface>().game = game;
+		BoxCollider target = scene.Root("Target").AddComponent<BoxCollider>();
+		target.transform.position = new Vector3(50, 0, 10);
+		target.size = new Vector3(3, 3, 1);
+		scene.Root("Rock").AddComponent<BoxCollider>().transform.position = new Vector3(45, 0, 0);
 	}
 
 	static GameObject Hero(GameObject prefabs)

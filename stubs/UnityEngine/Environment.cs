@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Text.Json;
 using UnityEngine.SceneManagement;
 
@@ -155,7 +156,14 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string version { get { return "1.0"; } }
-		public static NetworkReachability internetReachability { get; internal set; }
+		static NetworkReachability? reachability;
+
+		/// <summary>As the host set it, else this machine's: a network interface up is a local area network.</summary>
+		public static NetworkReachability internetReachability
+		{
+			get { return reachability ?? (NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable); }
+			internal set { reachability = value; }
+		}
 
 		static string Base { get { return AppContext.BaseDirectory.Replace('\\', '/').TrimEnd('/'); } }
 		public static string dataPath { get { return Base + "/Data"; } }
@@ -170,14 +178,14 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			internetReachability = NetworkReachability.NotReachable;
+			reachability = null;
 			logMessageReceived = null;
 			quitting = null;
 		}
 
 		internal static void Log(string message, LogType type)
 		{
-			(type == LogType.Log ? Console.Out : Console.Error).WriteLine(message);
+			Console.WriteLine(message);
 			logMessageReceived?.Invoke(message, "", type);
 		}
 

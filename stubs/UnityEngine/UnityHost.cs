@@ -1,5 +1,6 @@
 // Stand-in for Unity's player loop (not Unity itself): the host's side - reset the scene, feed
-// input, run frames. Each frame runs Start, triggers, mouse messages, Update, coroutines,
+// input, run frames. An exception from a script's callback or coroutine step is logged, and the
+// frame goes on. Each frame runs Start, triggers, mouse messages, Update, coroutines,
 // animation and audio, OnAnimatorIK, LateUpdate, OnGUI, then destroys and scene loads. Mouse
 // messages go to the topmost GUI element under the pointer (not on layer 2, Ignore Raycast), else
 // to the collider Camera.main's ray hits.
@@ -8,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -165,8 +165,8 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
+				Debug.LogException(e.InnerException);
+				return null;
 			}
 		}
 
@@ -199,11 +199,16 @@ namespace UnityEngine
 		internal static void Step(Coroutine c)
 		{
 			c.steppedFrame = Time.frameCount;
-			if (!c.routine.MoveNext())
+			try
 			{
-				c.done = true;
-				return;
+				c.done = !c.routine.MoveNext();
 			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+				c.done = true;
+			}
+			if (c.done) return;
 			c.waitingFor = c.routine.Current;
 			if (c.waitingFor is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
 		}

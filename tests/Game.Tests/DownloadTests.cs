@@ -87,31 +87,30 @@ public class DownloadTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void DownloadFetchesEveryFileWithProgressAndMarksTheLanguage()
+	public void DownloadFromTheMenuFetchesEveryFileWithProgressAndMarksTheLanguage()
 	{
 		LoadAssets assets = MainMenuWithDownloads("a.bundle", "b.bundle");
-		string folder = Application.persistentDataPath + "/ge";
+		string folder = Application.persistentDataPath + "/en";
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(folder + "/a.bundle", "old");
-		UnityHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		assets.CheckBundles();
-		Assert.False(Data.bundlesLoaded["ge"]);
+		Assert.False(Data.bundlesLoaded["en"]);
 
-		assets.AlertBeforeDownload(false, "ge");
-		assets.AlertResponse("0");
+		UnityHost.Click(200, 100);
+		UnityHost.Click(200, 200);
 		DownloadManager download = assets.dlm;
 		RunUntil(() => download.downloadCount == 1);
 		Assert.Equal("b.bundle", download.text02.text);
 		Assert.EndsWith(" %", download.text.text);
 		Assert.True(MenuButton.blocked);
 
-		RunUntil(() => PlayerPrefs.GetInt("ge") == 1);
-		Assert.EndsWith("/ios/ge/a.bundle", File.ReadAllText(folder + "/a.bundle"));
-		Assert.EndsWith("/ios/ge/b.bundle", File.ReadAllText(folder + "/b.bundle"));
+		RunUntil(() => PlayerPrefs.GetInt("en") == 1);
+		Assert.EndsWith("/ios/en/a.bundle", File.ReadAllText(folder + "/a.bundle"));
+		Assert.EndsWith("/ios/en/b.bundle", File.ReadAllText(folder + "/b.bundle"));
 		Assert.Equal("Download erfolgreich", download.text.text);
 		Assert.False(MenuButton.blocked);
 		assets.CheckBundles();
-		Assert.True(Data.bundlesLoaded["ge"]);
+		Assert.True(Data.bundlesLoaded["en"]);
 	}
 
 	[Fact]
@@ -120,7 +119,6 @@ public class DownloadTests : GameTest, IDisposable
 		LoadAssets assets = MainMenuWithDownloads("slow.bundle");
 		PlayerPrefs.SetFloat("OptionLanguage", 1);
 		Options.LoadOptions();
-		UnityHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 
 		assets.Download("en");
 		RunUntil(() => assets.dlm.downloadActive);
@@ -140,6 +138,7 @@ public class DownloadTests : GameTest, IDisposable
 	public void WithoutAConnectionOnlyTheAlertShows()
 	{
 		LoadAssets assets = MainMenuWithDownloads("a.bundle");
+		UnityHost.SetReachability(NetworkReachability.NotReachable);
 
 		assets.Download("ge");
 		UnityHost.Run(1f);

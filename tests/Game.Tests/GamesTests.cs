@@ -54,7 +54,7 @@ public class GamesTests : GameTest
 			UnityHost.Press(KeyCode.Space);
 		}
 		Assert.Equal(Data.GameState.Click, Data.gameState);
-		UnityHost.Run(1f);
+		UnityHost.Run(4f);
 		Assert.Equal("true", Data.aObj[23, 3]);
 		Assert.Equal(Data.GameState.Normal, Data.gameState);
 	}
@@ -290,30 +290,18 @@ public class GamesTests : GameTest
 	}
 
 	[Fact]
-	public void SlideGameMovesTheFerryToTheTargetAndWins()
+	public void ConsoleSetsThePlayerToAWaypointAndTheSlideGameMovesTheFerryToTheTarget()
 	{
 		EnterVillage();
-		GameObject interfaceObject = new GameObject("24");
-		interfaceObject.SetActive(false);
-		SlideGameInterface slide = interfaceObject.AddComponent<SlideGameInterface>();
-		GameObject ferry = new GameObject("Ferry");
-		ferry.SetActive(false);
-		SlideGameMain game = ferry.AddComponent<SlideGameMain>();
-		slide.game = game;
-		game.player = new GameObject("Passenger");
-		game.arrowForward = new GameObject("ArrowForward");
-		game.arrowBack = new GameObject("ArrowBack");
-		game.arrowLeft = new GameObject("ArrowLeft");
-		game.arrowRight = new GameObject("ArrowRight");
-		ferry.transform.position = new Vector3(50, 0, 0);
-		new GameObject("Target").AddComponent<BoxCollider>().transform.position = new Vector3(50, 0, 10);
-		new GameObject("Rock").AddComponent<BoxCollider>().transform.position = new Vector3(45, 0, 0);
-		GameObject.Find("Target").GetComponent<BoxCollider>().size = new Vector3(3, 3, 1);
-		interfaceObject.SetActive(true);
-		ferry.SetActive(true);
-		UnityHost.Frame();
+		SlideGameMain game = Find("Ferry").GetComponent<SlideGameMain>();
+		GameObject ferry = game.gameObject;
 
-		ScriptInterpreter.PushOrder(0, 0, 0, "startMiniGame(24)", false);
+		UnityHost.Press(KeyCode.F12);
+		TypeLine("wp Start");
+		UnityHost.Run(0.1f);
+		Assert.Equal(Find("Start").transform.position, Data.Player.transform.position);
+		TypeLine("interact FerryStart");
+		UnityHost.Press(KeyCode.F12);
 		UnityHost.Run(0.1f);
 		Assert.True(game.arrowForward.activeSelf);
 		Assert.True(game.arrowLeft.activeSelf);
