@@ -10,9 +10,13 @@ public class CameraUpdate : MonoBehaviour
 	private Vector3 startPosition;
 	private Quaternion startRotation;
 
+	/// <summary>
+	/// Registers the fade script; the master cam rig just built takes the options chosen before it.
+	/// </summary>
 	public void Initialize()
 	{
 		CameraManager.camUpdate = this;
+		CameraManager.MasterCam.GetComponent<A3MasterCam>().OptionsGotChanged();
 	}
 
 	public void StartFade(float time)

@@ -39,6 +39,11 @@ public class InputManager : MonoBehaviour
 
 	void Update()
 	{
+		// The registered manager may have gone with its scene: a live one takes over.
+		if (!Data.inputManager)
+		{
+			Data.inputManager = this;
+		}
 		if (Data.gameState == Data.GameState.Konsole || Data.inputManager != this)
 		{
 			return;

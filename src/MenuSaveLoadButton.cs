@@ -44,6 +44,7 @@ public class MenuSaveLoadButton : MenuButtonAction
         Data.menuSystem.GotSwitchedFrom();
         Data.menuSystem.gameObject.SetActive(false);
         Data.ChangeGameState(Data.overallGameState);
+        Time.timeScale = 1;
     }
 
     private void LoadAction()

@@ -133,9 +133,9 @@ public class CameraTests : GameTest
 		EnterVillage();
 
 		Assert.Equal(-5f, Rig.scroller.transform.localPosition.z, 3);
-		Rig.AdjustHorizontal(0.1f);
+		Rig.AdjustHorizontal(2f);
 		Assert.Equal(358.5f, Rig.rotationObject.transform.localEulerAngles.y, 2);
-		Rig.AdjustVertical(-10);
+		Rig.AdjustVertical(-100);
 		Assert.Equal(60f, Rig.rotationObject.transform.localEulerAngles.x, 2);
 		Assert.Equal(10f, Rig.AngleClamp(370, -60, 60));
 		Assert.Equal(-10f, Rig.AngleClamp(-370, -360, 360));

@@ -142,6 +142,18 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void AfterAGameTheMainMenuTakesInputAgain()
+	{
+		EnterVillage();
+		ScriptInterpreter.PushOrder(0, 0, 0, "BackToMenu()", false);
+		UnityHost.Run(0.2f);
+
+		Choose("5");
+		UnityHost.Run(0.2f);
+		Assert.Equal("Village", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
 	public void DialogueChoicesRunTheirRowsAndEndTheDialogue()
 	{
 		StartNewGame();

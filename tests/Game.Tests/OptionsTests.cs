@@ -145,13 +145,21 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void SensitivityReachesTheMasterCam()
+	public void OptionsSetInTheMainMenuReachTheRigBuiltLater()
 	{
-		EnterVillage();
+		OpenOptions();
+		UnityHost.SetMouse(0.6f * Screen.width, 0.8f * Screen.height);
+		UnityHost.SetMouseButton(0, true);
+		UnityHost.Run(0.1f);
+		UnityHost.SetMouseButton(0, false);
+		Click("Free");
+		UnityHost.Press(KeyCode.Escape);
 
-		Option("Sensitivity").Value = 1;
-		Options.OptionsGotChanged();
+		Choose("5");
+		UnityHost.Run(0.2f);
+		UnityHost.Press(KeyCode.Return);
 
-		Assert.Equal(15.75f, CameraManager.MasterCam.GetComponent<A3MasterCam>().horizontal.mouseSensitivity, 3);
+		Assert.Equal(12f, CameraManager.MasterCam.GetComponent<A3MasterCam>().horizontal.mouseSensitivity, 3);
+		Assert.Equal(CameraManager.DynamicMode.Free, CameraManager.dynamicMode);
 	}
 }

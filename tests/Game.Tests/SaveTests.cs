@@ -73,6 +73,9 @@ public class SaveTests : GameTest
 		Click("SaveMenuRequesterYes");
 		Assert.Single(SaveGameManager.saveGames);
 		Assert.True(SaveGameManager.saveGames[0].dateReal.Ticks > first);
+		float time = Time.time;
+		UnityHost.Run(0.1f);
+		Assert.True(Time.time > time);
 	}
 
 	[Fact]
