@@ -189,6 +189,10 @@ public static class Scenes
 		zoom.start3 = KeyCode.C;
 		scene.Root("testobject").transform.position = new Vector3(0, 0, 10);
 		scene.Root("Start").transform.position = new Vector3(3, 0, 3);
+		GameObject climbStart = scene.Root("ClimbStart");
+		climbStart.tag = "CCBraceDown";
+		climbStart.AddComponent<BoxCollider>().transform.position = new Vector3(-30, 0, 0);
+		scene.Root("ClimbTop").AddComponent<BoxCollider>().transform.position = new Vector3(-30, 10, 0);
 		SlideGame(scene);
 	}
 

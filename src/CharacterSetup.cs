@@ -179,8 +179,8 @@ public class CharacterSetup : MonoBehaviour
 		// than components.
 		for (int i = 0; i < actives.Length; i++) 
 		{
-			(ComponentTable[components[i].name] as CharacterComponent).isActive = true;
-			(ComponentTable[components[i].name] as CharacterComponent).component.SetActive(true);
+			(ComponentTable[components[i].name] as CharacterComponent).isActive = actives[i];
+			(ComponentTable[components[i].name] as CharacterComponent).component.SetActive(actives[i]);
 		}	
 	}
 	

@@ -136,6 +136,7 @@ public class ClickAction : MonoBehaviour
 				if (prompt.gameObject.activeSelf && prompt.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 				{
 					GiveInput((int)prompt.action);
+					break;
 				}
 			}
 		}

@@ -91,6 +91,7 @@ public class CutsceneManager : MonoBehaviour
 					if(activeCam){
 						activeCam.GetComponent<Camera>().enabled = false;	
 					}
+					activeCam = cutscenes[currentCutsceneIndex].cameras[nextTimeStamp.indexOfObject];
 					break;
 				case KindOfStamp.Animation:
 					MyAnimation anim = cutscenes[currentCutsceneIndex].animations[nextTimeStamp.indexOfObject];

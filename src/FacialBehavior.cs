@@ -96,6 +96,8 @@ public class FacialBehavior : MonoBehaviour
 	
 	public void SetLookAt(GameObject obj)
 	{  
+		watchedObject = obj;
+		watchObject = true;
 	}
 	
 	public void ClearLookAt()

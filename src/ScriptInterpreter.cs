@@ -144,6 +144,8 @@ public static class ScriptInterpreter
 			case "endDialog": Data.dialogManager.EndDialog(); return;
 			case "addInv": Data.Inventar.GetComponent<DragDropInventory>().AddItem(int.Parse(Arguments(para)[0])); return;
 			case "setToWaypoint": SetToWaypoint(Arguments(para)[0]); return;
+			case "playInteraction": PlayInteraction(Arguments(para)); return;
+			case "climb": Climb(GameObject.Find(Arguments(para)[0])); return;
 		}
 		functions.RemoveAll(f => f == null);
 		foreach (SIFunctions function in functions.ToArray())
@@ -276,5 +278,44 @@ public static class ScriptInterpreter
 		GameObject waypoint = GameObject.Find(name);
 		Data.Player.transform.position = waypoint.transform.position;
 		Data.Player.transform.rotation = waypoint.transform.rotation;
+	}
+
+	/// <summary>
+	/// "type,number)": the player plays that interaction, and the script that gave the order waits
+	/// until its motion ends.
+	/// </summary>
+	static void PlayInteraction(string[] args)
+	{
+		InteractionBehavior interaction = Data.Player.GetComponent<InteractionBehavior>();
+		int type = int.Parse(args[0]);
+		float number = float.Parse(args[1], System.Globalization.CultureInfo.InvariantCulture);
+		if (activeInterpreter == null)
+		{
+			interpreterWorkAnimation = false;
+			interaction.PlayInteraction(type, number, true);
+		}
+		else
+		{
+			activeInterpreter.interpreterWork = false;
+			interaction.PlayInteraction(type, number, true, activeInterpreter);
+		}
+	}
+
+	/// <summary>
+	/// "name)": the player hangs at that climb point at once, in the grip its tag names (brace
+	/// unless CCHang or CCHangApe), with the collider shortened until StopClimbDown ends the climb.
+	/// </summary>
+	static void Climb(GameObject point)
+	{
+		ClimbHandler climb = Data.Player.GetComponent<ClimbHandler>();
+		climb.GrabStone(point, false);
+		climb.ClimpComponentCollider.SetActive(true);
+		climb.enabled = true;
+		int grip = point.tag == "CCHangApe" ? 3 : point.tag.StartsWith("CCHang") ? 1 : 2;
+		Animator animator = Data.Player.GetComponent<Animator>();
+		animator.SetInteger("Climb", grip);
+		animator.Play(new[] { "", "BasicMovement.HangIdle", "BasicMovement.ClimbBraceIdle", "BasicMovement.ApeHangIdle" }[grip]);
+		BoxCollider box = Data.Player.GetComponent<BoxCollider>();
+		box.size = new Vector3(box.size.x, box.size.y / 2, box.size.z);
 	}
 }

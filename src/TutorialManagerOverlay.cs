@@ -330,14 +330,13 @@ public class TutorialManagerOverlay : MonoBehaviour {
         // Each saved row is rebuilt from the data tables into the slot matching its position in
         // the list.
         entrysIndecies = new List<int>();
+        entrysFull.Clear();
         if (data == string.Empty)
         {
             return;
         }
         for (int i = 0; i < indices.Length; i++)
         {
-            entrysIndecies.Add(int.Parse(indices[i]));
-
             LoadFromIndex(int.Parse(indices[i]), i);
 
         }

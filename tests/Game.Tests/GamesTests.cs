@@ -10,8 +10,7 @@ public class GamesTests : GameTest
 
 		ScriptInterpreter.StartSequence("13,false");
 		Assert.Equal(Data.GameState.Click, Data.gameState);
-		Assert.NotNull(Find("PromptRight"));
-		UnityHost.Press(KeyCode.RightArrow);
+		Click("PromptRight");
 		Assert.Equal("true", Data.aObj[13, 3]);
 		Assert.NotNull(Find("PromptButtonOne"));
 
@@ -139,6 +138,7 @@ public class GamesTests : GameTest
 		Assert.Equal("seen", Data.aObj[7, 3]);
 		UnityHost.Run(0.5f);
 		Assert.False(cutscene.isActive);
+		Assert.False(cutsceneCam.GetComponent<Camera>().enabled);
 		Assert.Equal(Data.GameState.Normal, Data.overallGameState);
 		Assert.Equal(CameraManager.CamState.Dynamic, CameraManager.state);
 	}

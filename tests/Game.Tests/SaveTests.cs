@@ -36,10 +36,8 @@ public class SaveTests : GameTest
 		Assert.Equal(960, picture.width);
 		Assert.Same(Data.inGameMenu.GetComponent<MenuSystem>(), Data.menuSystem);
 
-		Data.aObj[11, 3] = "closed";
-		Data.tutManagerOverlay.entrysIndecies.Clear();
-		ScriptInterpreter.BackToMenu();
-		UnityHost.Run(0.1f);
+		UnityHost.Reset();
+		Boot();
 		Choose("Load");
 		Hover("LoadMenuSlot0");
 		Assert.Equal("Das Dorf", Find("LoadMenuSlotText(Clone)").GetComponent<GUIText>().text);
@@ -50,7 +48,7 @@ public class SaveTests : GameTest
 
 		Assert.Equal("Village", SceneManager.GetActiveScene().name);
 		Assert.Equal("open", Data.aObj[11, 3]);
-		Assert.Equal(new[] { 10 }, Data.tutManagerOverlay.entrysIndecies);
+		Assert.Equal("10", Data.tutManagerOverlay.GetSaveData());
 	}
 
 	[Fact]

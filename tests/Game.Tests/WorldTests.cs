@@ -68,8 +68,9 @@ public class WorldTests : GameTest
 		Assert.True(guide.ComponentValue("c1"));
 		Assert.True(guide.components[2].component.activeSelf);
 		guide.components[0].isActive = false;
-		guide.LoadComponents(new[] { true, true, true });
-		Assert.Equal("1+1+1", guide.GetComponentsToSave());
+		guide.LoadComponents(new[] { true, false, true });
+		Assert.Equal("1+0+1", guide.GetComponentsToSave());
+		Assert.False(guide.components[1].component.activeSelf);
 	}
 
 	[Fact]
@@ -79,10 +80,9 @@ public class WorldTests : GameTest
 		Animator animator = Data.Player.GetComponent<Animator>();
 		CharacterBehavior_v2 player = Data.Player.GetComponent<CharacterBehavior_v2>();
 		animator.Play("BasicMovement.Idle_Simple");
-		ScriptInterpreter.interpreterWorkAnimation = false;
 		Data.ChangeGameState(Data.GameState.Cutscene);
 
-		Data.Player.GetComponent<InteractionBehavior>().PlayInteraction(0, 2, true);
+		Data.aObj[7, 13] = "playInteraction(0,2)#Set(3,1)";
 		ScriptInterpreter.SetAction(7);
 		animator.SetFloat("Moving", 1);
 		UnityHost.Frame();
@@ -92,6 +92,7 @@ public class WorldTests : GameTest
 		animator.Play("BasicMovement.Interact");
 		UnityHost.Frame();
 		Assert.Equal(interactState.Interaction, player.interactionState);
+		Assert.False(ScriptInterpreter.interpreterWorkAnimation);
 		Assert.Equal("0", Data.aObj[3, 3]);
 
 		animator.SetFloat("Moving", 0);
@@ -172,23 +173,20 @@ public class WorldTests : GameTest
 		face.stopSpeech();
 		Assert.False(face.salsaScript.isTalking);
 
-		face.watchObject = true;
 		GameObject visitor = Box("Visitor", new Vector3(0, 0, 2));
 		UnityHost.Frame();
+		Assert.True(face.watchObject);
+		Assert.Same(visitor, face.watchedObject);
 		visitor.transform.position = new Vector3(10, 0, 0);
 		UnityHost.Frame();
 		Assert.False(face.watchObject);
 	}
 
-	static ClimbHandler StartClimbing(GameObject start, params GameObject[] points)
+	static ClimbHandler StartClimbing(GameObject start)
 	{
-		ClimbHandler climb = Data.Player.GetComponent<ClimbHandler>();
-		climb.activeObj = start;
-		climb.enabled = true;
-		climb.ClimpComponentCollider.SetActive(true);
-		Data.Player.GetComponent<Animator>().Play("BasicMovement.ClimbBraceIdle");
-		UnityHost.Frame();
-		return climb;
+		ScriptInterpreter.PushOrder(0, 0, 0, "climb(" + start.name + ")", false);
+		UnityHost.Run(0.05f);
+		return Data.Player.GetComponent<ClimbHandler>();
 	}
 
 	[Fact]
@@ -244,8 +242,11 @@ public class WorldTests : GameTest
 		GameObject bottom = Box("16", new Vector3(0, -5, 0));
 		bottom.tag = "CCBraceDown";
 		StartClimbing(bottom);
+		Assert.Equal(new Vector3(0, -5, 0), Data.Player.transform.position);
+		Assert.Equal(1f, Data.Player.GetComponent<BoxCollider>().size.y);
 		UnityHost.Press(KeyCode.LeftControl);
 		UnityHost.Run(0.1f);
+		Assert.Equal(2f, Data.Player.GetComponent<BoxCollider>().size.y);
 		Assert.False(climb.enabled);
 		Assert.False(climb.ClimpComponentCollider.activeSelf);
 		Assert.Equal("done", Data.aObj[16, 3]);
