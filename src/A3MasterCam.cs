@@ -45,6 +45,11 @@ public class A3MasterCam : MonoBehaviour
 		public float minimumAngle = -360f;
 
 		public float maximumAngle = 360f;
+
+		public A3MasterCam.Horizontal Copy()
+		{
+			return (A3MasterCam.Horizontal)this.MemberwiseClone();
+		}
 	}
 
 	[Serializable]
@@ -61,6 +66,11 @@ public class A3MasterCam : MonoBehaviour
 		public float minimumAngle = -60f;
 
 		public float maximumAngle = 60f;
+
+		public A3MasterCam.Vertical Copy()
+		{
+			return (A3MasterCam.Vertical)this.MemberwiseClone();
+		}
 	}
 
 	public bool isActive = false;
@@ -107,8 +117,8 @@ public class A3MasterCam : MonoBehaviour
 	public bool automaticRotationOn = false;
 
 	/// <summary>
-	/// Horizontal and Vertical are classes, so these hold the same objects as horizontal and
-	/// vertical, not copies. Field edits show up in both.
+	/// Copies of horizontal and vertical as they were at Start, so field edits leave them as they
+	/// were.
 	/// </summary>
 	private A3MasterCam.Horizontal standardHorizontal;
 
@@ -152,8 +162,8 @@ public class A3MasterCam : MonoBehaviour
 	private void Start()
 	{
 		print ("CameraStart");
-		this.standardHorizontal = this.horizontal;
-		this.standardVertical = this.vertical;
+		this.standardHorizontal = this.horizontal.Copy();
+		this.standardVertical = this.vertical.Copy();
 		this.standardPreferredDistance = this.preferredDistance;
 		// Requires an A3MCScroll on the same object.
 		this.standardInnerLimit = this.gameObject.GetComponent<A3MCScroll>().LimitInner;
@@ -201,10 +211,9 @@ public class A3MasterCam : MonoBehaviour
 		{
 			// Runs in LateUpdate so it follows the player's position after that frame's movement.
 			this.transform.position = Vector3.Lerp(this.transform.position, this.player.transform.position, Time.deltaTime * this.smooth.Location);
-			float num = 0f;
 			// Only the height follows the head bone, with moveDamping as the SmoothDamp time. The
 			// player needs a CharacterSetup.
-			locationAdjustment.transform.position = new Vector3(this.locationAdjustment.transform.position.x, Mathf.SmoothDamp(this.locationAdjustment.transform.position.y, this.player.GetComponent<CharacterSetup>().HeadBone.transform.position.y, ref num, this.moveDamping), this.locationAdjustment.transform.position.z);
+			locationAdjustment.transform.position = new Vector3(this.locationAdjustment.transform.position.x, Mathf.SmoothDamp(this.locationAdjustment.transform.position.y, this.player.GetComponent<CharacterSetup>().HeadBone.transform.position.y, ref this.smoothDampVelocity, this.moveDamping), this.locationAdjustment.transform.position.z);
 		}
 	}
 
@@ -235,10 +244,11 @@ public class A3MasterCam : MonoBehaviour
 
 	public void SetStandardMasterCam()
 	{
-		this.vertical = this.standardVertical;
-		this.horizontal = this.standardHorizontal;
+		this.vertical = this.standardVertical.Copy();
+		this.horizontal = this.standardHorizontal.Copy();
 		this.preferredDistance = this.standardPreferredDistance;
 		this.gameObject.GetComponent<A3MCScroll>().LimitInner = this.standardInnerLimit;
+		this.OptionsGotChanged();
 	}
 
 	public void SetSensitivityX(float x)
@@ -283,6 +293,11 @@ public class A3MasterCam : MonoBehaviour
 			this.rotationObject.transform.eulerAngles = new Vector3(this.rotationObject.transform.eulerAngles.x, y, this.rotationObject.transform.eulerAngles.z);
 			this.hRotation = y;
 			this.vRotation = this.rotationObject.transform.eulerAngles.x;
+			// Euler angles read back in 0..360, so an upward pitch of -30 comes back as 330.
+			if (this.vRotation > 180f)
+			{
+				this.vRotation -= 360f;
+			}
 		}
 	}
 

@@ -61,7 +61,9 @@ public static class AspectRatioAssistant {
                 return new Vector3(value.x / _safeFramePercentWidth, value.y, value.z);
 
             case CalculateValue.Height: // Height only with Y
-            // Height and Both divide all three components, z included.
+                return new Vector3(value.x, value.y / _safeFramePercentWidth, value.z);
+
+            // Both divides all three components, z included.
             case CalculateValue.Both: // Both with X and Y
 
             default:
@@ -90,6 +92,8 @@ public static class AspectRatioAssistant {
                 return new Vector3(value.x * _safeFramePercentWidth, value.y, value.z);
 
             case CalculateValue.Height: // Height only with Y
+                return new Vector3(value.x, value.y * _safeFramePercentWidth, value.z);
+
             case CalculateValue.Both: // Both with X and Y
 
             default:

@@ -54,6 +54,7 @@ public class Blending : MonoBehaviour {
 				if(fadeTimer <= 0){
 					fadeIn = false;
 					color.a = 255;
+					plane.GetComponent<GUITexture>().color = color;
 				}else{
 					
 					// Alpha goes up as the timer runs down; with fadingTime 1 and 0.25 left, it is

@@ -462,10 +462,16 @@ public class CameraManager : MonoBehaviour
             camSetting.GetComponent<Camera>().enabled = true;
 
             //initialize new camsetting
-            camSetting.transform.position = ActiveCamSetting.transform.position;
-            camSetting.transform.rotation = ActiveCamSetting.transform.rotation;
+            if (ActiveCamSetting != null)
+            {
+                camSetting.transform.position = ActiveCamSetting.transform.position;
+                camSetting.transform.rotation = ActiveCamSetting.transform.rotation;
+            }
             Gui3DCam.transform.parent = camSetting.transform;
-            camSetting.GetComponent<Camera>().cullingMask = ActiveCamSetting.GetComponent<Camera>().cullingMask;
+            if (ActiveCamSetting != null)
+            {
+                camSetting.GetComponent<Camera>().cullingMask = ActiveCamSetting.GetComponent<Camera>().cullingMask;
+            }
             camSetting.SetActive(true);
 
             oldCamSetting = activeCamSetting;
@@ -474,12 +480,12 @@ public class CameraManager : MonoBehaviour
             if (ActiveCamSetting != null)
             {
                 ActiveCamSetting.GetComponent<Camera>().enabled = false;
-            }
 
-            // The outgoing setting is tagged CamSetting again so FindCams can find it, while the
-            // new one becomes MainCamera. Because of that tag, FindCams's tag search skips the
-            // active setting.
-            ActiveCamSetting.tag = "CamSetting";
+                // The outgoing setting is tagged CamSetting again so FindCams can find it, while the
+                // new one becomes MainCamera. Because of that tag, FindCams's tag search skips the
+                // active setting.
+                ActiveCamSetting.tag = "CamSetting";
+            }
             activeCamSetting = name;
 
             print("ACTIVECAMSETTING = " + name);
@@ -693,9 +699,15 @@ public class CameraManager : MonoBehaviour
         camera.targetTexture = null;
         RenderTexture.active = null;
 
+        if(camera.gameObject.GetComponent<GUILayer>())
+        {
+        	camera.gameObject.GetComponent<GUILayer>().enabled = true;
+        }
+
         Destroy(renderTexture);
 
         byte[] bytes = image.EncodeToPNG();
+        Destroy(image);
 		
 		print("Image Saved To " + pathForScreenshot);
 

@@ -99,7 +99,7 @@ public class CharacterSetup : MonoBehaviour
 	{
 		for (int i = 0; i < ComponentTable.Count; i++) 
 		{
-			(ComponentTable[components[i].name] as CharacterComponent).component.SetActive(true);
+			(ComponentTable[components[i].name] as CharacterComponent).component.SetActive((ComponentTable[components[i].name] as CharacterComponent).isActive);
 		}
 	}
 

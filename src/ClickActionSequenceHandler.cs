@@ -77,9 +77,8 @@ public class ClickActionSequenceHandler : MonoBehaviour {
 		bool hasTap = false;
 		if(rPara[0] == "time" || rPara[0] =="timeWait")
 		{
-			// Five or more fields pass fields 4 and 5 as extra floats, so a five-field entry
-			// throws on the missing index 5.
-			if(rPara.Length > 4)
+			// Six or more fields pass fields 4 and 5 as extra floats.
+			if(rPara.Length > 5)
 			{
 				if(rPara[0] =="time")
 				{
@@ -112,9 +111,9 @@ public class ClickActionSequenceHandler : MonoBehaviour {
 		else if(rPara[0] == "tapping")
 		{
 			hasTap =true;
-			// Tapping passes field 3 before field 2, and only six or more fields add fields 5 and
+			// Tapping passes field 3 before field 2, and only seven or more fields add fields 5 and
 			// 6.
-			if(rPara.Length > 5)
+			if(rPara.Length > 6)
 			{
 				print(para);
 				mainScript.StartTappingTimeAction(float.Parse(rPara[1]),int.Parse(rPara[3]),int.Parse(rPara[2]),float.Parse(rPara[5]),float.Parse(rPara[6]));
@@ -194,8 +193,8 @@ public class ClickActionSequenceHandler : MonoBehaviour {
 				tempClickAction = ClickAction.Inputs.ButtonTwo;
 				break;
 			case "random":
-				// Range(0,7) can return 6, which leaves the Down default.
-				switch(Random.Range(0,7))
+				// Range(0,6) picks one of the six inputs.
+				switch(Random.Range(0,6))
 				{
 				case 0:
 					tempClickAction = ClickAction.Inputs.Left;

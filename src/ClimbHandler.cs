@@ -545,9 +545,10 @@ public class ClimbHandler : MonoBehaviour {
 		activeObj = newStone;
 		if(withAni)
 		{
-			// With animation the lerp starts, but targetPosition keeps its previous value.
+			// With animation the lerp starts towards the new stone.
 			moveTimer=1;
 			startPosition = Data.Player.transform.position;
+			targetPosition =activeObj.transform.position+ OffsetHorizontal*activeObj.transform.forward +OffsetDeep*activeObj.transform.right+ OffsetVertical*activeObj.transform.up;
 			startRotation= Data.Player.transform.rotation;
 		}
 		else 
@@ -569,7 +570,7 @@ public class ClimbHandler : MonoBehaviour {
 	
 	public Quaternion AddQuaternion(Quaternion q1, Quaternion q2)
 	{
-		return new Quaternion(q1.x+q2.x,q1.y+q2.y,q1.z+q2.z,q1.z+q2.z);
+		return new Quaternion(q1.x+q2.x,q1.y+q2.y,q1.z+q2.z,q1.w+q2.w);
 	}
 	
 	public void Deactivate()

@@ -161,7 +161,7 @@ public class DownloadManager : MonoBehaviour
 
         yield return new WaitForSeconds(1f);
 
-        yield return StartCoroutine(BlackPlaneTo(1f));
+        yield return StartCoroutine(BlackPlaneTo(0.2f));
 
         downloadActive = false;
         text02.gameObject.SetActive(false);
@@ -226,6 +226,13 @@ public class DownloadManager : MonoBehaviour
                 break;
             }
 
+            // A failed request (an error answer or a lost connection) cancels the whole download.
+            if (activeDownload.error != null)
+            {
+                CancelDownload();
+                break;
+            }
+
             // Pauses the progress display while the file is written.
             writeBlock = true;
             FileStream file = File.Create(savePath + "/" + filename);
@@ -238,6 +245,8 @@ public class DownloadManager : MonoBehaviour
             catch(System.Exception e)
             {
                 Debug.Log(e.Message);
+                CancelDownload();
+                break;
             }
             
             finally

@@ -216,11 +216,12 @@ public class GameInitialize : MonoBehaviour {
 		}
 		else
 		{
-			// A screenplay file on disk takes priority over the one bundled in Resources.
-			if (System.IO.File.Exists(path + screenplayName + ".txt"))
+			// A screenplay file on disk takes priority over the one bundled in Resources, unless it
+			// is empty.
+			if (System.IO.File.Exists(path + screenplayName + ".txt") && new FileInfo(path + screenplayName + ".txt").Length > 0)
 	    	{
-				// Read errors are swallowed, so the lines collected so far are used; an empty file
-				// leaves lines.Count at 0 and the indexing below fails.
+				// Read errors are swallowed, so the lines collected so far are used; a read that
+				// fails at once leaves lines.Count at 0 and the indexing below fails.
 				try
 				{
 					string line;
@@ -457,7 +458,9 @@ public class GameInitialize : MonoBehaviour {
 		      	}
 				// Column 0 is the object type number; type 0 rows are scenes and type 2 rows are
 				// variables, found here by name.
-				if(Data.aObj[i,0].Trim()!=string.Empty)
+				// Rows whose column 0 is not a number are skipped.
+				int rowType;
+				if(Int32.TryParse(Data.aObj[i,0], out rowType))
 				{
 					if(int.Parse(Data.aObj[i,0])==0 && Data.aObj[i,1]=="global")
 					{

@@ -51,7 +51,7 @@ public class GesticBehavior : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns the animatorValue of the first matching codeword, or 0 when none matches.
+	/// Returns the index in categorys of the first matching codeword, or 0 when none matches.
 	/// </summary>
 	public int GetIndexOfCodeword(string word)
 	{
@@ -59,7 +59,7 @@ public class GesticBehavior : MonoBehaviour
 		{
 			if(categorys[i].codeword == word)
 			{
-				return categorys[i].animatorValue;
+				return i;
 			}
 		}
 		return 0;

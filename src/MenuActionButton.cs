@@ -34,10 +34,14 @@ public class MenuActionButton : MenuButtonAction {
 
 	/// <summary>
 	/// Runs either straight away or once the speech bundle has loaded, depending on
-	/// openSpeechPkgBefore.
+	/// openSpeechPkgBefore; a run after the load takes the handler off again.
 	/// </summary>
 	public void RealAction()
 	{
+		if(openSpeechPkgBefore)
+		{
+			LocalizationManager.locaManager.OnAssetBundleLoaded -= new LocaManagerEdit.AfterAssetBundleLoaded(this.RealAction);
+		}
 		print(gameObject.name);
 		switch(action)
 		{
@@ -89,8 +93,7 @@ public class MenuActionButton : MenuButtonAction {
 		if(openSpeechPkgBefore)
 		{
 			LocalizationManager.UnblockAndLoadSpeechBundle();
-			// The handler is added every time the button is pressed, so repeated presses can make
-			// RealAction run more than once.
+			// RealAction takes the handler off when it runs, so each press acts on one load.
 			LocalizationManager.locaManager.OnAssetBundleLoaded += new LocaManagerEdit.AfterAssetBundleLoaded(this.RealAction);
 		}
 		else

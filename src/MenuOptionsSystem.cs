@@ -88,15 +88,13 @@ public class MenuOptionsSystem : MenuSystemInterface
                         // a neighbour is linked; otherwise they only cycle a selection group.
                         if (Buttons[selectionPointer].forceDirection && Buttons[selectionPointer].leftDirection)
                             SetPointer(Buttons[selectionPointer].leftDirection.index);
-
-                        if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionSelection>())
+                        else if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionSelection>())
                             Buttons[selectionPointer].gameObject.GetComponent<MenuOptionSelection>().InputLeft();
                         break;
                     case InputInterpreter.Direction.right:
                         if (Buttons[selectionPointer].forceDirection && Buttons[selectionPointer].rightDirection)
                                 SetPointer(Buttons[selectionPointer].rightDirection.index);
-
-                        if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionSelection>())
+                        else if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionSelection>())
                             Buttons[selectionPointer].gameObject.GetComponent<MenuOptionSelection>().InputRight();
                         break;
                     case InputInterpreter.Direction.down:
@@ -129,11 +127,11 @@ public class MenuOptionsSystem : MenuSystemInterface
         switch (direction)
         {
             case InputInterpreter.Direction.left:
-                if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
+                if (selectionPointer != -1 && Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
                     Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>().InputLeft();
                 break;
             case InputInterpreter.Direction.right:
-                if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
+                if (selectionPointer != -1 && Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
                     Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>().InputRight();
                 break;
         }

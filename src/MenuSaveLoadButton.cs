@@ -113,8 +113,8 @@ public class MenuSaveLoadButton : MenuButtonAction
         if (openSpeechPkgBefore)
         {
             LocalizationManager.UnblockAndLoadSpeechBundle();
-            // The action waits until the speech bundle has loaded; the handler is never removed,
-            // so each press adds another subscription.
+            // The action waits until the speech bundle has loaded; RealAction takes the handler
+            // off again.
             LocalizationManager.locaManager.OnAssetBundleLoaded += RealAction;
         }
         else
@@ -125,6 +125,9 @@ public class MenuSaveLoadButton : MenuButtonAction
 
     public void RealAction()
     {
+        if (openSpeechPkgBefore)
+            LocalizationManager.locaManager.OnAssetBundleLoaded -= RealAction;
+
         switch (action)
         {
             case ActionType.SaveButton:

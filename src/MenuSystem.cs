@@ -92,11 +92,11 @@ public class MenuSystem : MenuSystemInterface
         switch (direction)
         {
             case InputInterpreter.Direction.left:
-                if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
+                if (selectionPointer != -1 && Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
                     Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>().InputLeft();
                 break;
             case InputInterpreter.Direction.right:
-                if (Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
+                if (selectionPointer != -1 && Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
                     Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>().InputRight();
                 break;
         }

@@ -22,7 +22,7 @@ public class SaveMenuScript : MenuSystemInterface {
 
 	public Texture2D freeSlot;
 
-	private System.Collections.ArrayList texts;
+	private System.Collections.ArrayList texts = new System.Collections.ArrayList();
 
 	private bool abortAdded;
 
@@ -218,7 +218,6 @@ public class SaveMenuScript : MenuSystemInterface {
 
 	public override void GotSwitchedFrom ()
 	{
-		// Assumes GotSwitchedTo already created texts.
 		foreach (GUIText txt in texts) {
 			Destroy (txt.gameObject);
 		}
@@ -310,8 +309,9 @@ public class SaveMenuScript : MenuSystemInterface {
 		{
 			delay = furtherDelay;
 			
-			// The first direction input only selects button 0.
-			if(!selected)
+			// The first direction input only selects button 0, and so does any input while no
+			// button could be selected.
+			if(!selected || selectionPointer == -1)
 			{
 				selected = true;
 				SetPointer(0);
@@ -380,13 +380,13 @@ public class SaveMenuScript : MenuSystemInterface {
 	{
 		switch (direction) {
 		case InputInterpreter.Direction.left:
-			if(Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
+			if(selectionPointer != -1 && Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
 			{
 				Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>().InputLeft();
 			}
 			break;
 		case InputInterpreter.Direction.right:
-			if(Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
+			if(selectionPointer != -1 && Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>())
 			{
 				Buttons[selectionPointer].gameObject.GetComponent<MenuOptionBar>().InputRight();
 			}
@@ -456,7 +456,7 @@ public class SaveMenuScript : MenuSystemInterface {
 			return;
 		}
 		// The button's action runs only while a selection exists.
-		if(Buttons[selectionPointer].GetComponent<MenuButtonAction>() && selected)
+		if(selectionPointer != -1 && Buttons[selectionPointer].GetComponent<MenuButtonAction>() && selected)
 		{
 			Buttons[selectionPointer].GetComponent<MenuButtonAction>().Action();
 		}

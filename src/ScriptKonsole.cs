@@ -29,8 +29,9 @@ public class ScriptKonsole : MonoBehaviour{
 				}
 			}
 		}
-		// Return can also be handled in OnGUI, so one key press may call Execute from both places.
-		if(isActive && Input.GetKeyUp(KeyCode.Return)){
+		// Return can also be handled in OnGUI, which clears the field, so the key-up runs only a
+		// line that is still there.
+		if(isActive && Input.GetKeyUp(KeyCode.Return) && konsoleField != string.Empty){
 			Execute();	
 		}
 	
@@ -63,8 +64,9 @@ public class ScriptKonsole : MonoBehaviour{
 			}
 			
 			
-			// F12 here closes the console even if Data.enableKonsole has since been turned off.
-			if(Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.F12){
+			// F12 here closes the console once Data.enableKonsole has been turned off; while it is
+			// on, Update toggles it on the key-up.
+			if(!Data.enableKonsole && Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.F12){
 				isActive = false;
 				Data.ChangeOverallGameState(lastGameState);
 			}
@@ -74,10 +76,10 @@ public class ScriptKonsole : MonoBehaviour{
 	
 	/// <summary>
 	/// Command prefixes are matched by exact case-sensitive start, and the length check requires at
-	/// least one more character after the prefix. If only spaces follow, the split array is empty
-	/// and indexing [0] throws.
+	/// least one more character after the prefix, trailing spaces left out.
 	/// </summary>
 	public void Execute(){
+		konsoleField = konsoleField.TrimEnd();
 		int konsoleFieldLength = konsoleField.Length;
 		
 		// A non-numeric argument is resolved as an object name in the current scene.
@@ -119,10 +121,8 @@ public class ScriptKonsole : MonoBehaviour{
 			}
 		}
 		
-		// This is a separate if, not part of the chain above, so an input like "addInvX" is also
-		// matched by the later else and pushed as a raw order. "addInv(…)" skips this branch and
-		// falls through as a raw script order.
-		if(konsoleFieldLength > 6 && konsoleField.Substring(0, 6) == "addInv" && konsoleField[6] != '('){
+		// "addInv(…)" skips this branch and falls through as a raw script order.
+		else if(konsoleFieldLength > 6 && konsoleField.Substring(0, 6) == "addInv" && konsoleField[6] != '('){
 			string tmp = konsoleField.Substring(6);
 			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 			if(tmpArr.Length > 1){
@@ -141,12 +141,14 @@ public class ScriptKonsole : MonoBehaviour{
 			}
 		}
 		
-		if(konsoleFieldLength > 5 && konsoleField.Substring(0, 5) == "mouse"){
+		else if(konsoleFieldLength > 5 && konsoleField.Substring(0, 5) == "mouse"){
 			string tmp = konsoleField.Substring(5);
 			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 					
-			// int.Parse throws on a non-numeric value, unlike the TryParse used above.
-			Options.mouseSensitivity = int.Parse(tmpArr[0]);
+			int tmpInt = -1;
+			if(int.TryParse(tmpArr[0], out tmpInt)){
+				Options.mouseSensitivity = tmpInt;
+			}
 		}else if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "waypoint"){
 			string tmp = konsoleField.Substring(8);
 			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);

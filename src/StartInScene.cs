@@ -13,7 +13,7 @@ public class StartInScene : MonoBehaviour {
 	void Update () 
 	{
 		// Pressing Return spawns the player if none exists, builds the camera rig and hands
-		// control over.
+		// control over, once: this script then turns itself off.
 		if(Input.GetKeyUp(KeyCode.Return))
 		{
 			Camera tempCam = Camera.main;
@@ -42,6 +42,7 @@ public class StartInScene : MonoBehaviour {
 			// The scene's starting camera is captured first and removed only after the new master
 			// camera is set up.
 			Destroy(tempCam.gameObject);
+			enabled = false;
 		}
 	}
 }

@@ -24,6 +24,11 @@ public class CameraTests : GameTest
 		Assert.Same(Find("Village").GetComponent<InputManager>(), Data.inputManager);
 		Assert.Equal(Data.GameState.Normal, Data.overallGameState);
 		Assert.Null(Find("NormalCam"));
+
+		GameObject rig = CameraManager.MasterCam;
+		UnityHost.Press(KeyCode.Return);
+		Assert.Same(rig, CameraManager.MasterCam);
+		Assert.True(Rig.cam != null);
 	}
 
 	[Fact]
@@ -116,6 +121,16 @@ public class CameraTests : GameTest
 		Assert.True(closeUp == null);
 		Assert.Same(normal, CameraManager.ActiveCamSetting);
 		Assert.True(normal.GetComponent<Camera>().enabled);
+
+		GameObject wide = new GameObject("Wide");
+		wide.AddComponent<Camera>();
+		wide.tag = "CamSetting";
+		CameraManager.FindCams();
+		CameraManager.SwitchCamSetting("Wide");
+		CameraManager.FindCams();
+		CameraManager.SwitchCamSetting("normal");
+		Assert.Equal("MainCamera", normal.tag);
+		Assert.Same(normal, Rig.cam);
 	}
 
 	[Fact]
@@ -159,6 +174,10 @@ public class CameraTests : GameTest
 		UnityHost.Run(1f);
 		Assert.Equal(4f, CameraManager.MasterCam.transform.position.x, 1);
 		Assert.Equal(1.7f, Rig.locationAdjustment.transform.position.y, 1);
+		Rig.moveDamping = 0.2f;
+		Data.Player.GetComponent<CharacterSetup>().HeadBone.transform.localPosition = new Vector3(0, 2.7f, 0);
+		UnityHost.Run(1f);
+		Assert.Equal(2.7f, Rig.locationAdjustment.transform.position.y, 1);
 
 		Assert.False(Rig.TestLOS(1));
 		GameObject wall = new GameObject("Wall");
@@ -166,14 +185,18 @@ public class CameraTests : GameTest
 		wall.transform.position = (Rig.cam.transform.position + Rig.rotationObject.transform.position) / 2;
 		Assert.True(Rig.TestLOS(1));
 
+		Rig.AdjustVertical(40);
 		Rig.SetBehindPlayer();
 		Assert.Equal(90f, Rig.rotationObject.transform.eulerAngles.y, 2);
+		Rig.AdjustVertical(0);
+		Assert.Equal(330f, Rig.rotationObject.transform.localEulerAngles.x, 1);
 		CameraManager.SetupMasterCam(8, 2, -1, -1, 30, -1);
 		Assert.Equal(8f, Rig.preferredDistance);
 		Assert.Equal(2f, CameraManager.MasterCam.GetComponent<A3MCScroll>().LimitInner);
 		Assert.Equal(30f, Rig.vertical.maximumAngle);
 		CameraManager.SetStandardMasterCam();
 		Assert.Equal(5f, Rig.preferredDistance);
+		Assert.Equal(60f, Rig.vertical.maximumAngle);
 	}
 
 	[Fact]

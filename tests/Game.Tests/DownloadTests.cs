@@ -16,7 +16,8 @@ public class DownloadTests : GameTest, IDisposable
 	readonly string url;
 
 	/// <summary>
-	/// Serves /ios/&lt;language&gt;/&lt;file&gt; on this machine's loopback; "slow" files trickle in.
+	/// Serves /ios/&lt;language&gt;/&lt;file&gt; on this machine's loopback; "slow" files trickle in,
+	/// "missing" ones are not found.
 	/// </summary>
 	public DownloadTests()
 	{
@@ -42,6 +43,12 @@ public class DownloadTests : GameTest, IDisposable
 			catch (Exception)
 			{
 				return;
+			}
+			if (context.Request.Url.AbsolutePath.Contains("missing"))
+			{
+				context.Response.StatusCode = 404;
+				context.Response.Close();
+				continue;
 			}
 			byte[] body = Encoding.UTF8.GetBytes(new string('x', 20000) + context.Request.Url.AbsolutePath);
 			context.Response.ContentLength64 = body.Length;
@@ -132,6 +139,12 @@ public class DownloadTests : GameTest, IDisposable
 		Assert.False(File.Exists(Application.persistentDataPath + "/en/slow.bundle"));
 		Assert.Null(Find("DownloadPlane"));
 		Assert.False(MenuButton.blocked);
+
+		assets.files = new[] { "missing.bundle" };
+		assets.Download("en");
+		RunUntil(() => !MenuButton.blocked);
+		Assert.Equal(0, PlayerPrefs.GetInt("en"));
+		Assert.False(File.Exists(Application.persistentDataPath + "/en/missing.bundle"));
 	}
 
 	[Fact]

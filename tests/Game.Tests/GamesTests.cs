@@ -56,6 +56,13 @@ public class GamesTests : GameTest
 		UnityHost.Run(4f);
 		Assert.Equal("true", Data.aObj[23, 3]);
 		Assert.Equal(Data.GameState.Normal, Data.gameState);
+
+		Data.aObj[23, 13] = "startClickEvent(time,2,23,one,0)#startClickEvent(tapping,4,1,23,two,0)#16";
+		ScriptInterpreter.StartSequence("23,false");
+		Assert.NotNull(Find("Display"));
+		UnityHost.Press(KeyCode.Return);
+		Assert.NotNull(Find("PromptButtonTwo"));
+		Assert.NotNull(Find("Display"));
 	}
 
 	[Fact]
@@ -213,6 +220,8 @@ public class GamesTests : GameTest
 		Assert.Equal(1, Data.tutManagerOverlay.activeIndex);
 		Assert.True(Find("BookLabel1").activeSelf);
 		Assert.Null(Find("BookLabel0"));
+		Assert.Equal("10,10", Data.tutManagerOverlay.GetSaveData());
+		Data.tutManagerOverlay.LoadFromSaveData("10,10");
 		Assert.Equal("10,10", Data.tutManagerOverlay.GetSaveData());
 	}
 

@@ -71,6 +71,7 @@ public class InterpreterTests : GameTest
 		UnityHost.Run(0.1f);
 		Assert.Contains(12, Data.Inventar.GetComponent<DragDropInventory>().items);
 
+		GUI.FocusControl(string.Empty);
 		UnityHost.Press(KeyCode.F12);
 		Assert.False(Data.konsole.isActive);
 		Assert.Equal(Data.GameState.MainMenu, Data.gameState);

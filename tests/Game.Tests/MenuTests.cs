@@ -78,6 +78,11 @@ public class MenuTests : GameTest
 
 		UnityHost.Run(0.1f);
 		Assert.Equal(2, EasyMenu.instance.levels[0].buttons.Length);
+
+		Data.aObj[19, 13] = "Set(7,again)";
+		LocalizationManager.UnblockAndLoadSpeechBundle();
+		UnityHost.Run(0.1f);
+		Assert.NotEqual("again", Data.aObj[7, 3]);
 	}
 
 	[Fact]

@@ -61,6 +61,23 @@ public class OptionsTests : GameTest
 		UnityHost.Press(KeyCode.Escape);
 		Assert.Equal(0.05f, PlayerPrefs.GetFloat("OptionSensitivity"), 3);
 		Assert.NotNull(Find("MainMenu"));
+
+		Choose("Options");
+		menu = Data.menuSystem;
+		UnityHost.Press(KeyCode.RightArrow);
+		Assert.Equal(0, menu.selectionPointer);
+		MenuButton language = Find("Language").GetComponent<MenuButton>();
+		MenuButton control = Find("Control").GetComponent<MenuButton>();
+		language.forceDirection = control.forceDirection = true;
+		language.rightDirection = control;
+		control.leftDirection = language;
+		menu.SetPointer(2);
+		UnityHost.Press(KeyCode.RightArrow);
+		Assert.Equal(3, menu.selectionPointer);
+		Assert.Equal(0f, Option("Control").Value);
+		UnityHost.Press(KeyCode.LeftArrow);
+		Assert.Equal(2, menu.selectionPointer);
+		Assert.Equal(0f, Option("Language").Value);
 	}
 
 	[Fact]

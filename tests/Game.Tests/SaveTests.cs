@@ -29,7 +29,9 @@ public class SaveTests : GameTest
 		Hover("SaveMenuSlot0");
 		Assert.Equal("--/--/----", Find("SaveMenuDate").GetComponent<GUIText>().text);
 
+		GUILayer layer = CameraManager.ActiveCamSetting.AddComponent<GUILayer>();
 		Click("SaveMenuSlot0");
+		Assert.True(layer.enabled);
 		Assert.True(File.Exists(SaveFile("slot0.sav")));
 		Texture2D picture = new Texture2D(1, 1);
 		Assert.True(picture.LoadImage(File.ReadAllBytes(SaveFile("slot0.png"))));
@@ -80,7 +82,13 @@ public class SaveTests : GameTest
 	public void SavesAreListedAfterARestart()
 	{
 		StartNewGame();
-		SaveToFirstEntry();
+		UnityHost.Press(KeyCode.Escape);
+		Choose("Save");
+		Find("SaveMenuSlot0").GetComponent<MenuSaveLoadButton>().openSpeechPkgBefore = true;
+		Choose("SaveMenuSlot0");
+		UnityHost.Run(0.1f);
+		LocalizationManager.UnblockAndLoadSpeechBundle();
+		UnityHost.Run(0.1f);
 
 		UnityHost.Reset();
 		Boot();
@@ -103,6 +111,12 @@ public class SaveTests : GameTest
 		Click("InGameBackToMenu");
 		UnityHost.Run(0.1f);
 		Choose("Load");
+		UnityHost.Press(KeyCode.Escape);
+		Choose("Load");
+		UnityHost.Press(KeyCode.Return);
+		UnityHost.Press(KeyCode.LeftArrow);
+		UnityHost.Press(KeyCode.LeftArrow);
+		Assert.DoesNotContain(log, line => line.Contains("Exception"));
 		Choose("LoadMenuSlot6");
 		UnityHost.Press(KeyCode.Return);
 		UnityHost.Run(0.1f);

@@ -67,6 +67,8 @@ public class WorldTests : GameTest
 		guide.SetComponent("c1", true);
 		Assert.True(guide.ComponentValue("c1"));
 		Assert.True(guide.components[2].component.activeSelf);
+		guide.SetComponent("c2", false);
+		Assert.False(guide.components[2].component.activeSelf);
 		guide.components[0].isActive = false;
 		guide.LoadComponents(new[] { true, false, true });
 		Assert.Equal("1+0+1", guide.GetComponentsToSave());
@@ -125,6 +127,7 @@ public class WorldTests : GameTest
 			new GesticBehavior.Category { codeword = "", animatorValue = 0, animationAmount = 1 },
 			new GesticBehavior.Category { codeword = "wave", animatorValue = 1, animationAmount = 1 },
 			new GesticBehavior.Category { codeword = "talk", animatorValue = 2, animationAmount = 3 },
+			new GesticBehavior.Category { codeword = "point", animatorValue = 7, animationAmount = 1 },
 		};
 		npc.SetActive(true);
 
@@ -134,6 +137,8 @@ public class WorldTests : GameTest
 		Assert.Equal(4, animator.GetInteger("Gestic"));
 		gestic.StartAni(2, "wave");
 		Assert.Equal(0f, animator.GetFloat("Selection"));
+		gestic.StartAni(0, "point");
+		Assert.Equal(7f, animator.GetFloat("Category"));
 
 		animator.CrossFade("Idle", 0.1f);
 		UnityHost.Frame();
@@ -224,6 +229,12 @@ public class WorldTests : GameTest
 		Assert.Same(c, climb.activeObj);
 		Assert.True(Data.Player.GetComponent<Animator>().GetBool("Jump"));
 		Assert.Equal(13, Data.Player.GetComponent<Animator>().GetInteger("ClimbDirection"));
+
+		UnityHost.Run(1.1f);
+		climb.GrabStone(b, true);
+		UnityHost.Run(1.1f);
+		Assert.Equal(new Vector3(10, 0, 0), Data.Player.transform.position);
+		Assert.Equal(2f, climb.AddQuaternion(Quaternion.identity, Quaternion.identity).w);
 	}
 
 	[Fact]
