@@ -130,9 +130,12 @@ public class DownloadTests : GameTest, IDisposable
 		assets.Download("en");
 		RunUntil(() => assets.dlm.downloadActive);
 		Assert.Equal("Cancel", assets.dlm.cancelButtonText.text);
+		WWW cancelled = assets.dlm.activeDownload;
 		Vector3 cancel = Find("DownloadCancel").transform.position;
 		UnityHost.Click(cancel.x, cancel.y);
 		Assert.Equal("Download cancelled", assets.dlm.text.text);
+		RunUntil(() => cancelled.isDone);
+		UnityHost.Frame();
 		UnityHost.Run(5f);
 
 		Assert.Equal(0, PlayerPrefs.GetInt("en"));
