@@ -46,9 +46,9 @@ public class A3MasterCam : MonoBehaviour
 
 		public float maximumAngle = 360f;
 
-		public A3MasterCam.Horizontal Copy()
+		public Horizontal Copy()
 		{
-			return (A3MasterCam.Horizontal)this.MemberwiseClone();
+			return (Horizontal)this.MemberwiseClone();
 		}
 	}
 
@@ -67,9 +67,9 @@ public class A3MasterCam : MonoBehaviour
 
 		public float maximumAngle = 60f;
 
-		public A3MasterCam.Vertical Copy()
+		public Vertical Copy()
 		{
-			return (A3MasterCam.Vertical)this.MemberwiseClone();
+			return (Vertical)this.MemberwiseClone();
 		}
 	}
 
@@ -92,7 +92,7 @@ public class A3MasterCam : MonoBehaviour
 	public GameObject adjuster;
 
 	[HideInInspector]
-	public A3MasterCam.CameraColliders camColliders = new A3MasterCam.CameraColliders();
+	public CameraColliders camColliders = new CameraColliders();
 
 	public GameObject[] cameraColliders;
 
@@ -104,11 +104,11 @@ public class A3MasterCam : MonoBehaviour
 
 	public LayerMask collisionLayerMask;
 
-	public A3MasterCam.Smooth smooth = new A3MasterCam.Smooth();
+	public Smooth smooth = new Smooth();
 
-	public A3MasterCam.Horizontal horizontal = new A3MasterCam.Horizontal();
+	public Horizontal horizontal = new Horizontal();
 
-	public A3MasterCam.Vertical vertical = new A3MasterCam.Vertical();
+	public Vertical vertical = new Vertical();
 
 	public float preferredDistance = 5f;
 
@@ -120,9 +120,9 @@ public class A3MasterCam : MonoBehaviour
 	/// Copies of horizontal and vertical as they were at Start, so field edits leave them as they
 	/// were.
 	/// </summary>
-	private A3MasterCam.Horizontal standardHorizontal;
+	private Horizontal standardHorizontal;
 
-	private A3MasterCam.Vertical standardVertical;
+	private Vertical standardVertical;
 
 	private float standardPreferredDistance;
 
@@ -239,7 +239,7 @@ public class A3MasterCam : MonoBehaviour
 	{
 		Vector3 direction = this.rotationObject.transform.position - this.cam.transform.position;
 		// True when something on LOSLayer lies between the camera and the rotation pivot.
-		return Physics.Raycast(this.cam.transform.position, direction, direction.magnitude, (int)LOSLayer);
+		return Physics.Raycast(this.cam.transform.position, direction, direction.magnitude, LOSLayer);
 	}
 
 	public void SetStandardMasterCam()
@@ -303,11 +303,11 @@ public class A3MasterCam : MonoBehaviour
 
 	public void OptionsGotChanged()
 	{
-		float num = ((Options.Option)Options.optionTable["Sensitivity"]).Value;
+		float sensitivity = ((Options.Option)Options.optionTable["Sensitivity"]).Value;
 		// The +0.05 keeps sensitivity above zero. Example: option 1 gives 15 × 1.05 = 15.75, and
 		// option 0 gives 0.75.
-		num += 0.05f;
-		this.vertical.mouseSensitivity = this.vertical.tempMouseSensitivity * num;
-		this.horizontal.mouseSensitivity = this.horizontal.tempMouseSensitivity * num;
+		sensitivity += 0.05f;
+		this.vertical.mouseSensitivity = this.vertical.tempMouseSensitivity * sensitivity;
+		this.horizontal.mouseSensitivity = this.horizontal.tempMouseSensitivity * sensitivity;
 	}
 }

@@ -88,7 +88,7 @@ public static class AspectRatioAssistant {
         CalculateValues();
 
         switch(kindOfValue) {
-            case CalculateValue.Width: // Widht only with X
+            case CalculateValue.Width: // Width only with X
                 return new Vector3(value.x * _safeFramePercentWidth, value.y, value.z);
 
             case CalculateValue.Height: // Height only with Y

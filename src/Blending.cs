@@ -102,8 +102,7 @@ public class Blending : MonoBehaviour {
 	public void Hide(){
 		
 		if(!isActive){
-			Color32 tmpColor = new Color32(0, 0, 0, 0);
-			plane.GetComponent<GUITexture>().color = tmpColor;
+			plane.GetComponent<GUITexture>().color = new Color32(0, 0, 0, 0);
 			gameObject.transform.position = new Vector3(100, 0, 0);	
 		}
 	}
@@ -111,8 +110,7 @@ public class Blending : MonoBehaviour {
 	public void Show(){
 		
 		if(!isActive){
-			Color32 tmpColor = new Color32(0, 0, 0, 255);
-			plane.GetComponent<GUITexture>().color = tmpColor;
+			plane.GetComponent<GUITexture>().color = new Color32(0, 0, 0, 255);
 	
 			gameObject.transform.position = new Vector3(0, 0, 0);
 			print ("BLEND2");

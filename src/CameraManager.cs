@@ -94,7 +94,7 @@ public class CameraManager : MonoBehaviour
 
     public static void SwitchCam(GameObject cam, bool fade, float time, string ani)
     {
-        CameraManager.state = CamState.Explicit;
+        state = CamState.Explicit;
         currentExplicitCam = cam;
 
         // This registers the handler under its name, replacing any entry with that name, so
@@ -496,11 +496,11 @@ public class CameraManager : MonoBehaviour
             }
             else if (currentFixCam != null)
             {
-                ActiveCamSetting.gameObject.transform.parent = currentFixCam.transform;
+                ActiveCamSetting.transform.parent = currentFixCam.transform;
             }
             else
             {
-                ActiveCamSetting.gameObject.transform.parent = tempCamHandler.transform;
+                ActiveCamSetting.transform.parent = tempCamHandler.transform;
             }
 
 
@@ -508,7 +508,7 @@ public class CameraManager : MonoBehaviour
             // even in Dynamic state.
             if (currentExplicitCam != null)
             {
-                ActiveCamSetting.gameObject.transform.parent = currentExplicitCam.transform;
+                ActiveCamSetting.transform.parent = currentExplicitCam.transform;
             }
 
             camSetting.tag = "MainCamera";
@@ -523,7 +523,7 @@ public class CameraManager : MonoBehaviour
         if(oldCamSetting != activeCamSetting && OldCamSetting != null)
         {
             OldCamSetting.SetActive(false);
-            OldCamSetting.gameObject.transform.parent = tempCamHandler.transform;
+            OldCamSetting.transform.parent = tempCamHandler.transform;
         }
     }
 
@@ -578,15 +578,15 @@ public class CameraManager : MonoBehaviour
     //destroys all unused cam settings
     public static void DestroyUnusedCamSettings()
     {
-        System.Collections.ArrayList temp = new System.Collections.ArrayList();
+        ArrayList keys = new ArrayList();
 
         // Keys are copied first because removing from a Hashtable while enumerating it throws.
         foreach (string key in camSettings.Keys)
         {
-            temp.Add(key);
+            keys.Add(key);
         }
 
-        foreach (string key in temp)
+        foreach (string key in keys)
         {
             if (key != "normal" && key != activeCamSetting)
             {
@@ -729,9 +729,9 @@ public class CameraManager : MonoBehaviour
 
         Data.imageEffectManager.CheckCamera(ActiveCamSetting);
 
-        if (CameraManager.MasterCam != null)
+        if (MasterCam != null)
         {
-            CameraManager.MasterCam.GetComponent<A3MasterCam>().OptionsGotChanged();
+            MasterCam.GetComponent<A3MasterCam>().OptionsGotChanged();
         }
     }
 

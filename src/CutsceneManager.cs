@@ -136,8 +136,7 @@ public class CutsceneManager : MonoBehaviour
 		nextTimeStamp = cutscenes[currentCutsceneIndex].timeStamps[pointer];
 		// Column 13 of the object row holds the task list, separated by '#'; a non-numeric name
 		// throws.
-		string tmp = Data.aObj[int.Parse(scriptObjectName), 13];
-		cutscenes[currentCutsceneIndex].tasks = tmp.Split("#"[0]);
+		cutscenes[currentCutsceneIndex].tasks = Data.aObj[int.Parse(scriptObjectName), 13].Split("#"[0]);
 	}
 	
 	public void SortTimeStamps(){
@@ -145,7 +144,6 @@ public class CutsceneManager : MonoBehaviour
 	}
 	
 	public int GetSmallestValue(){
-		bool isFirst = false;
 		int posI = 0;
 		float val = 1000000;
 		
@@ -153,7 +151,6 @@ public class CutsceneManager : MonoBehaviour
 			if(cutscenes[currentCutsceneIndex].timeStamps[i].timeStamp < val){
 				val = cutscenes[currentCutsceneIndex].timeStamps[i].timeStamp;
 				posI = i;
-				isFirst = true;
 			}
 		}
 		return posI;

@@ -51,7 +51,7 @@ public class CutsceneManager_old : MonoBehaviour {
 				}
 			}else
 			{
-				bool tmp = false;
+				bool playing = false;
 			
 				foreach(GameObject involvedObject in activeCS.InvolvedObjects)
 				{
@@ -60,12 +60,12 @@ public class CutsceneManager_old : MonoBehaviour {
 					// ends once none of the objects is still playing it.
 					if(involvedObject.GetComponent<Animation>().IsPlaying(activeCSName))
 					{
-						tmp = true;
+						playing = true;
 						break;
 					}	
 				} 
 			
-				if(!tmp)
+				if(!playing)
 				{
 					EndCutscene();
 				}

@@ -20,14 +20,14 @@ public class StartInScene : MonoBehaviour {
 			
 			if(Data.Player == null)
 			{
-				GameObject player = Instantiate(playableCharacterPrefab) as GameObject;
+				GameObject player = Instantiate(playableCharacterPrefab);
 				Data.Player = player;
 				Data.Player.name = playableCharacterPrefab.name;
 				Data.Player.GetComponent<CharacterSetup>().SetStateOfPlayableCharacter(true);
 				Data.SoundM.ChangeListener(SoundManager.Objects.Player);
 			}
 			
-			CameraManager.MasterCam = (GameObject)Instantiate(masterCamPrefab);
+			CameraManager.MasterCam = Instantiate(masterCamPrefab);
 			CameraUpdate myCU = gameObject.AddComponent<CameraUpdate>();
 			myCU.Initialize();
 			CameraManager.SetMasterCam();

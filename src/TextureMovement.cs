@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TextureMovement : MonoBehaviour
 {
-    float a;
+    float offset;
     public GameObject[] parts;
     public bool isActive = true;
 
@@ -18,10 +18,10 @@ public class TextureMovement : MonoBehaviour
         if (isActive)
         {
             // The offset cycles from 0 to 1 every two seconds.
-            a += Time.deltaTime / 2;
-            if (a > 1)
+            offset += Time.deltaTime / 2;
+            if (offset > 1)
             {
-                a = a - 1;
+                offset = offset - 1;
             }
             foreach (GameObject part in parts)
             {
@@ -29,7 +29,7 @@ public class TextureMovement : MonoBehaviour
                 if (part.GetComponent<Renderer>().material.HasProperty("_Illum"))
                 {
                     part.GetComponent<Renderer>().material.SetTextureScale("_Illum", new Vector3(1, 1));
-                    part.GetComponent<Renderer>().material.SetTextureOffset("_Illum", new Vector3(a, 0));
+                    part.GetComponent<Renderer>().material.SetTextureOffset("_Illum", new Vector3(offset, 0));
                 }
             }
         }
