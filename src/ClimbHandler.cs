@@ -266,12 +266,12 @@ public class ClimbHandler : MonoBehaviour {
 		{
 			Data.ChangeOverallGameState (Data.GameState.Normal);
 			Data.Player.GetComponent<CharacterBehavior> ().StopClimbDown(true);
-			int obj = 0;
-			if(int.TryParse(activeObj.name,out obj)){
+			int index = 0;
+			if(int.TryParse(activeObj.name,out index)){
 
-				if(Data.aObj[obj,13] != string.Empty){
+				if(Data.aObj[index,13] != string.Empty){
 	
-					ScriptInterpreter.SetAction(int.Parse(activeObj.name));
+					ScriptInterpreter.SetAction(index);
 				}
 			}
 		}
@@ -300,8 +300,8 @@ public class ClimbHandler : MonoBehaviour {
 			foreach(GameObject newCC in ClimbComponents ){
 				if(newCC != activeObj)
 				{
-					Vector3 v3 = newCC.transform.position- activeObj.transform.position;
-					float angle = Vector3.Angle(v3,dir);
+					Vector3 toCandidate = newCC.transform.position- activeObj.transform.position;
+					float angle = Vector3.Angle(toCandidate,dir);
 					if(angle< toleranceAngle)
 					{
 						angleCCs.Add(newCC);
@@ -310,16 +310,16 @@ public class ClimbHandler : MonoBehaviour {
 				
 			}
 			float distance = jumpDistance;
-			float temp;
+			float candidateDistance;
 			if(angleCCs.Count > 0)
 			{
 				Vector3 admPosition = activeObj.transform.position;
 				foreach(GameObject newCC in angleCCs)
 				{
-					temp=Vector3.Distance(newCC.transform.position,admPosition);
-					if(temp<distance)	//Abstand kleiner der kleinsten gefundenen?
+					candidateDistance=Vector3.Distance(newCC.transform.position,admPosition);
+					if(candidateDistance<distance)	//Abstand kleiner der kleinsten gefundenen?
 					{
-						distance=temp;
+						distance=candidateDistance;
 						tempObj = newCC;	//Noch nicht überprüfte CC
 					}
 				}

@@ -123,13 +123,13 @@ public class FacialBehavior : MonoBehaviour
 		
 		Source.GetOutputData(data, 0); 
 		int i; 
-		float a = 0;
+		float sumOfSquares = 0;
 		for (i=0;i<_sampleWindow;i++)
 		{
-			a += data[i]*data[i];
+			sumOfSquares += data[i]*data[i];
 		}
 		
-		rmsValue = Mathf.Sqrt(a / _sampleWindow); 
+		rmsValue = Mathf.Sqrt(sumOfSquares / _sampleWindow); 
 		
 		// Decibels relative to 0.1: an RMS of 0.01 gives 20 * log10(0.1) = -20. Silence gives log
 		// of 0, so the clamp keeps it at -160.

@@ -75,34 +75,32 @@ public class GesticBehavior : MonoBehaviour
 		activeCategory = category;
 	}
 	
-	public void StartAni(int _selectionValueName, string codeWord)
+	public void StartAni(int selection, string codeWord)
 	{ 
-		StartAni(_selectionValueName, GetIndexOfCodeword(codeWord));
+		StartAni(selection, GetIndexOfCodeword(codeWord));
 	}
 	
 	/// <summary>
 	/// A nonzero category is used as an index into categorys. -1 picks a random selection in [0,
 	/// animationAmount). A category with one animation always uses 0.
 	/// </summary>
-	public void StartAni(int _selectionValueName, int _categoryValueName = 0)
+	public void StartAni(int selection, int category = 0)
 	{  
 		if(!isActive) return;
 		
-		if(_categoryValueName != 0)
+		if(category != 0)
 		{
-			activeCategory = _categoryValueName;
+			activeCategory = category;
 		}
 		
 		if(categorys[activeCategory].animationAmount == 1)
-			_selectionValueName = 0;
-		else if( _selectionValueName == -1)
-			_selectionValueName = Random.Range(0,categorys[activeCategory].animationAmount);
+			selection = 0;
+		else if( selection == -1)
+			selection = Random.Range(0,categorys[activeCategory].animationAmount);
 		
-		float _attachmentValue = _selectionValueName * 1.0f;
+		animator.SetFloat(selectionValueName, selection);
 		
-		animator.SetFloat(selectionValueName, _attachmentValue *1.0f);
-		
-		animator.SetFloat(categoryValueName, categorys[activeCategory].animatorValue*1.0f);
+		animator.SetFloat(categoryValueName, categorys[activeCategory].animatorValue);
 		
 		animator.SetInteger(mainValueName, value);
 		animator.SetInteger(valueNameBack, 0);

@@ -100,9 +100,9 @@ public class InteractionBehavior : MonoBehaviour{
                 cBehav.State = CharacterBehaviorEnums.Movements.Idle;
                 // A cutscene started by text is left to its own script; any other cutscene returns
                 // to the overall game state.
-                if (!ScriptInterpreter.cutsceneIsFromText && Data.gameState == global::Data.GameState.Cutscene)
+                if (!ScriptInterpreter.cutsceneIsFromText && Data.gameState == Data.GameState.Cutscene)
                 {
-                    Data.ChangeGameState(global::Data.overallGameState);
+                    Data.ChangeGameState(Data.overallGameState);
                 }
 				
 				ScriptInterpreter.cutsceneIsFromAnimation = false;

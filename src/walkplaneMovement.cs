@@ -8,7 +8,7 @@ public class walkplaneMovement : MonoBehaviour {
     public Camera cam;
     public float startJumpDistance=10f;
     public float velocity = 10;
-    public bool checkNavMesh;//ist der char direkt im NevMesh
+    public bool checkNavMesh;//ist der char direkt im NavMesh
 
     NavMeshAgent navMeshAgent;
 
@@ -30,10 +30,10 @@ public class walkplaneMovement : MonoBehaviour {
         forward = new Vector3(forward.x, 0, forward.z).normalized;
         right = new Vector3(forward.z, 0, -forward.x).normalized;
 
-        jumpOnNevMesh(startJumpDistance);
+        jumpOnNavMesh(startJumpDistance);
     }
 
-    void jumpOnNevMesh (float distance)
+    void jumpOnNavMesh (float distance)
     {
         NavMeshHit hit;
         // Looks for the nearest mesh point within distance on area mask 1, which is area 0 only.
@@ -52,7 +52,7 @@ public class walkplaneMovement : MonoBehaviour {
         if (navMeshAgent.remainingDistance == float.PositiveInfinity)
         {
             print(navMeshAgent.remainingDistance+" Jump");
-            jumpOnNevMesh(1f);
+            jumpOnNavMesh(1f);
         }
 
         float velo = velocity;
