@@ -132,7 +132,7 @@ public static class Scenes
 		SceneBuilder.Child(global, "Konsole").AddComponent<ScriptKonsole>();
 		GameObject functions = SceneBuilder.Child(global, "ScriptFunctions");
 		functions.AddComponent<SIFunctions_EasyMenu>();
-		functions.AddComponent<SIFuntions_Tutorial>();
+		functions.AddComponent<SIFunctions_Tutorial>();
 
 		GameObject analyser = SceneBuilder.Child(global, "GameAnalyser");
 		analyser.AddComponent<GameAnalyser>().FPSCounter = SceneBuilder.Text(analyser, "FPSCounter", 0.95f, 0.95f).gameObject;

@@ -40,18 +40,18 @@ public class EasyMenu_Button : MonoBehaviour {
         }
     }
 
-    public void SetSize(float widthPercent, float widthHeight)
+    public void SetSize(float widthPercent, float heightPercent)
     {
         // Sizes are screen fractions. Width 0.3 on 1920 px gives 576 px.
-        GetComponent<GUITexture>().pixelInset = new Rect(0, 0, widthPercent * Screen.width, widthHeight * Screen.height);
+        GetComponent<GUITexture>().pixelInset = new Rect(0, 0, widthPercent * Screen.width, heightPercent * Screen.height);
 
         // The label is inset 3% of screen width from the left and sits at half the button height.
-        text.pixelOffset = new Vector2((0.03f) * Screen.width, (widthHeight * Screen.height) / 2);
+        text.pixelOffset = new Vector2((0.03f) * Screen.width, (heightPercent * Screen.height) / 2);
 
-        SetSpecial(widthPercent, widthHeight);
+        SetSpecial(widthPercent, heightPercent);
     }
 
-    public virtual void SetSpecial(float widthPercent, float widthHeight)
+    public virtual void SetSpecial(float widthPercent, float heightPercent)
     {
     }
 

@@ -17,11 +17,11 @@ public class EasyMenu_NextLevelButton : EasyMenu_Button {
 	
 	}
 
-    public override void SetSpecial(float widthPercent, float widthHeight)
+    public override void SetSpecial(float widthPercent, float heightPercent)
     {
         // The arrow is inset 3% of screen width from the right edge, mirroring the label's left
         // inset. z 1 orders it in front of lower-z GUI elements.
-        arrowText.pixelOffset = new Vector2(widthPercent * Screen.width - (0.03f) * Screen.width, (widthHeight * Screen.height) / 2);
+        arrowText.pixelOffset = new Vector2(widthPercent * Screen.width - (0.03f) * Screen.width, (heightPercent * Screen.height) / 2);
         arrowText.transform.position = new Vector3(0, 0, 1f);
         arrowText.alignment = text.alignment;
         arrowText.anchor = text.anchor;

@@ -40,7 +40,7 @@ public class MenuActionButton : MenuButtonAction {
 	{
 		if(openSpeechPkgBefore)
 		{
-			LocalizationManager.locaManager.OnAssetBundleLoaded -= new LocaManagerEdit.AfterAssetBundleLoaded(this.RealAction);
+			LocalizationManager.locaManager.OnAssetBundleLoaded -= RealAction;
 		}
 		print(gameObject.name);
 		switch(action)
@@ -94,7 +94,7 @@ public class MenuActionButton : MenuButtonAction {
 		{
 			LocalizationManager.UnblockAndLoadSpeechBundle();
 			// RealAction takes the handler off when it runs, so each press acts on one load.
-			LocalizationManager.locaManager.OnAssetBundleLoaded += new LocaManagerEdit.AfterAssetBundleLoaded(this.RealAction);
+			LocalizationManager.locaManager.OnAssetBundleLoaded += RealAction;
 		}
 		else
 		{

@@ -19,16 +19,16 @@ public class MenuOptionBar : MenuButtonAction
 
     private void Start()
     {
-        Bar b = bar.AddComponent<Bar>();
-        b.menuButton = this;
+        Bar barScript = bar.AddComponent<Bar>();
+        barScript.menuButton = this;
 
-        BarKnob bA = knob.AddComponent<BarKnob>();
-        bA.menuButton = this;
+        BarKnob knobScript = knob.AddComponent<BarKnob>();
+        knobScript.menuButton = this;
 
         if (emptyButton)
         {
-            BarEmptyButton bAA = emptyButton.AddComponent<BarEmptyButton>();
-            bAA.menuButton = this;
+            BarEmptyButton emptyButtonScript = emptyButton.AddComponent<BarEmptyButton>();
+            emptyButtonScript.menuButton = this;
         }
 
         // Cached once, so moving start or end at runtime is not picked up.
@@ -82,9 +82,9 @@ public class MenuOptionBar : MenuButtonAction
     {
         // Converts pixel coordinates to the 0..1 viewport space the start and end positions are
         // compared in, e.g. x 480 on a 960 wide screen gives 0.5.
-        Vector3 vVar = new Vector3(pos.x / Screen.width, pos.y / Screen.height, 2);
+        Vector3 viewportPosition = new Vector3(pos.x / Screen.width, pos.y / Screen.height, 2);
 
-        Vector3 rel = vVar - start.transform.position;
+        Vector3 rel = viewportPosition - start.transform.position;
 
         // Divides by zero when start and end share an x position.
         float value = rel.x / direction.x;

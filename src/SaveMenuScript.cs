@@ -22,7 +22,7 @@ public class SaveMenuScript : MenuSystemInterface {
 
 	public Texture2D freeSlot;
 
-	private System.Collections.ArrayList texts = new System.Collections.ArrayList();
+	private ArrayList texts = new ArrayList();
 
 	private bool abortAdded;
 
@@ -80,7 +80,7 @@ public class SaveMenuScript : MenuSystemInterface {
 		ActivateButtons();
 
 		autoSaveButtonTextHeaderPrefab.gameObject.SetActive(false);
-		texts = new System.Collections.ArrayList();
+		texts = new ArrayList();
 		int savedGamesCount = SaveGameManager.saveGames.Count;
 		int pointerNow = 0;
 		int addingPointer = 0;
@@ -92,9 +92,7 @@ public class SaveMenuScript : MenuSystemInterface {
 			for (int i=0;i<Buttons.Length-1;i++) 
 			{
 				print (i);
-				GameObject g = Buttons[i].gameObject;
-				MenuSaveLoadButton m = g.GetComponent<MenuSaveLoadButton>();
-				m.action = MenuSaveLoadButton.ActionType.SaveButton;
+				Buttons[i].GetComponent<MenuSaveLoadButton>().action = MenuSaveLoadButton.ActionType.SaveButton;
 			}
 			// If a free slot is there, activate it, change the text to "New Save-Button"
 			if(savedGamesCount < SaveGameManager.slotCount) 
@@ -102,7 +100,7 @@ public class SaveMenuScript : MenuSystemInterface {
 				MenuButton button = Buttons[pointerNow]; // free button
 				button.gameObject.SetActive(true);
 
-				GUIText n = (GUIText)Instantiate(buttonTextPrefab, button.gameObject.transform.position + buttonTextOffset, Quaternion.identity);
+				GUIText n = Instantiate(buttonTextPrefab, button.gameObject.transform.position + buttonTextOffset, Quaternion.identity);
 				if(button.GetComponent<GUI_SaP_ObjRelative>())
 				{
 					// The button's GUI is positioned once before the text is anchored to it.
@@ -139,7 +137,7 @@ public class SaveMenuScript : MenuSystemInterface {
 			for (int i=0;i<savedGamesCount;i++){
 				MenuButton button = Buttons[pointerNow]; //The Slots
 				button.gameObject.SetActive(true);
-				GUIText n = (GUIText)Instantiate(buttonTextPrefab, button.gameObject.transform.position + buttonTextOffset, Quaternion.identity);
+				GUIText n = Instantiate(buttonTextPrefab, button.gameObject.transform.position + buttonTextOffset, Quaternion.identity);
 				if(button.GetComponent<GUI_SaP_ObjRelative>())
 				{
 					if(!button.GetComponent<GUI_SaP_ObjRelative>().adjusted)
@@ -173,7 +171,7 @@ public class SaveMenuScript : MenuSystemInterface {
 			{
 				autoSaveButton.SetActive(true);
 
-				GUIText n = (GUIText)Instantiate(autoSaveButtonTextPrefab, autoSaveButton.gameObject.transform.localPosition + buttonTextOffset, Quaternion.identity);
+				GUIText n = Instantiate(autoSaveButtonTextPrefab, autoSaveButton.gameObject.transform.localPosition + buttonTextOffset, Quaternion.identity);
 				if(autoSaveButton.GetComponent<GUI_SaP_ObjRelative>())
 				{
 					if(!autoSaveButton.GetComponent<GUI_SaP_ObjRelative>().adjusted)
@@ -280,17 +278,17 @@ public class SaveMenuScript : MenuSystemInterface {
 	/// </summary>
 	public override void Initialize ()
 	{
-		System.Collections.ArrayList intArray = new System.Collections.ArrayList();
+		ArrayList indexList = new ArrayList();
 
 		foreach (MenuButton menuBut in Buttons)
 		{
-			if(intArray.Contains(menuBut.index))
+			if(indexList.Contains(menuBut.index))
 			{
 				throw new System.Exception("Der Index \""+menuBut.index+"\" wurde doppelt verwendet!");
 			}
 			else
 			{
-				intArray.Add (menuBut.index);
+				indexList.Add (menuBut.index);
 			}
 		}
 	}

@@ -84,16 +84,16 @@ public class TutorialManagerOverlay : MonoBehaviour {
 
         for (int i = 0; i < length; i++)
         {
-            string[] newEntryElemments = newEntrys[i].Split('§');
+            string[] newEntryElements = newEntrys[i].Split('§');
             TutorialEntry newEntry;
             // Only the exact string "true" sets active; "True" or anything else gives false.
-            if (newEntryElemments[3] == "true")
+            if (newEntryElements[3] == "true")
             {
-                newEntry = new TutorialEntry(newEntryElemments[0], newEntryElemments[1], newEntryElemments[2], true);
+                newEntry = new TutorialEntry(newEntryElements[0], newEntryElements[1], newEntryElements[2], true);
             }
             else
             {
-                newEntry = new TutorialEntry(newEntryElemments[0], newEntryElemments[1], newEntryElemments[2], false);
+                newEntry = new TutorialEntry(newEntryElements[0], newEntryElements[1], newEntryElements[2], false);
 
             }
 
@@ -344,18 +344,18 @@ public class TutorialManagerOverlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// Rebuilds a book from data row indexx into slot entry, reading the tables the same way as the
+    /// Rebuilds a book from data row "row" into slot "entry", reading the tables the same way as the
     /// initTutorialManager command.
     /// </summary>
-    private void LoadFromIndex(int indexx, int entry)
+    private void LoadFromIndex(int row, int entry)
     {
-        string[] paras = { "" + indexx , "" + entry};
+        string[] paras = { "" + row , "" + entry};
         string[] datas = Data.aObj[int.Parse(paras[0]), 3].Split('#');
         string[] tutorials = new string[datas.Length];
 
-        for (int iii = 0; iii < datas.Length; iii++)
+        for (int i = 0; i < datas.Length; i++)
         {
-            int index = int.Parse(datas[iii]);
+            int index = int.Parse(datas[i]);
             string name = Data.aObj[index, 2];
             string title = Data.aObj[index, 6];
             string text = Data.aObj[index, 13];
@@ -368,15 +368,15 @@ public class TutorialManagerOverlay : MonoBehaviour {
             if (int.TryParse(text, out tryParse))
                 text = Data.aText[tryParse];
 
-            tutorials[iii] = name + "§" + title + "§" + text + "§" + on;
+            tutorials[i] = name + "§" + title + "§" + text + "§" + on;
         }
         if (paras.Length > 1)
         {
-            Data.tutManagerOverlay.InitTutorials(tutorials, int.Parse(paras[1]), indexx);
+            Data.tutManagerOverlay.InitTutorials(tutorials, int.Parse(paras[1]), row);
         }
         else
         {
-            Data.tutManagerOverlay.InitTutorials(tutorials, indexx);
+            Data.tutManagerOverlay.InitTutorials(tutorials, row);
 
         }
     }

@@ -1,4 +1,4 @@
-public class SIFuntions_Tutorial : SIFunctions
+public class SIFunctions_Tutorial : SIFunctions
 {
     /// <summary>
     /// Commands arrive as "name(args)"; the text before the first '(' picks the command, and false
