@@ -1,5 +1,4 @@
 using UnityEngine;
-using S_IO = System.IO;
 
 public class ClickActionButton : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using S_IO = System.IO;
 
 /// <summary>
 /// Feeds a list of click event strings to ClickAction one at a time, parsing each into a timed,
@@ -71,64 +70,64 @@ public class ClickActionSequenceHandler : MonoBehaviour {
 		// Fields are comma separated. A "time" or "timeWait" head takes the duration and a count,
 		// and "tapping" takes three leading fields; those heads are then stripped so the remaining
 		// fields line up with a plain event.
-		string[] rPara = para.Split(new char[1]{','});
+		string[] fields = para.Split(new char[1]{','});
 		Vector3 startPoint = Vector3.zero;
 		bool hasWait = false;
 		bool hasTap = false;
-		if(rPara[0] == "time" || rPara[0] =="timeWait")
+		if(fields[0] == "time" || fields[0] =="timeWait")
 		{
 			// Six or more fields pass fields 4 and 5 as extra floats.
-			if(rPara.Length > 5)
+			if(fields.Length > 5)
 			{
-				if(rPara[0] =="time")
+				if(fields[0] =="time")
 				{
-					mainScript.StartTimeAction(float.Parse(rPara[1]),int.Parse(rPara[2]),false,float.Parse(rPara[4]),float.Parse(rPara[5]));
+					mainScript.StartTimeAction(float.Parse(fields[1]),int.Parse(fields[2]),false,float.Parse(fields[4]),float.Parse(fields[5]));
 				}
 				else
 				{
-					mainScript.StartTimeAction(float.Parse(rPara[1]),int.Parse(rPara[2]),true,float.Parse(rPara[4]),float.Parse(rPara[5]));
+					mainScript.StartTimeAction(float.Parse(fields[1]),int.Parse(fields[2]),true,float.Parse(fields[4]),float.Parse(fields[5]));
 				}
 			}
 			else 
 			{
-				if(rPara[0] =="time")
+				if(fields[0] =="time")
 				{
-					mainScript.StartTimeAction(float.Parse(rPara[1]),int.Parse(rPara[2]),false);
+					mainScript.StartTimeAction(float.Parse(fields[1]),int.Parse(fields[2]),false);
 				}
 				else
 				{
-					mainScript.StartTimeAction(float.Parse(rPara[1]),int.Parse(rPara[2]),true);
+					mainScript.StartTimeAction(float.Parse(fields[1]),int.Parse(fields[2]),true);
 				}
 			}
 			
-			string[] tempPara = new string[rPara.Length-2];
-			for(int i = 2;i<rPara.Length;i++)
+			string[] rest = new string[fields.Length-2];
+			for(int i = 2;i<fields.Length;i++)
 			{
-				tempPara[i-2] = rPara[i];
+				rest[i-2] = fields[i];
 			}
-			rPara = tempPara;
+			fields = rest;
 		}
-		else if(rPara[0] == "tapping")
+		else if(fields[0] == "tapping")
 		{
 			hasTap =true;
 			// Tapping passes field 3 before field 2, and only seven or more fields add fields 5 and
 			// 6.
-			if(rPara.Length > 6)
+			if(fields.Length > 6)
 			{
 				print(para);
-				mainScript.StartTappingTimeAction(float.Parse(rPara[1]),int.Parse(rPara[3]),int.Parse(rPara[2]),float.Parse(rPara[5]),float.Parse(rPara[6]));
+				mainScript.StartTappingTimeAction(float.Parse(fields[1]),int.Parse(fields[3]),int.Parse(fields[2]),float.Parse(fields[5]),float.Parse(fields[6]));
 			}
 			else 
 			{
-				mainScript.StartTappingTimeAction(float.Parse(rPara[1]),int.Parse(rPara[3]),int.Parse(rPara[2]));
+				mainScript.StartTappingTimeAction(float.Parse(fields[1]),int.Parse(fields[3]),int.Parse(fields[2]));
 			}
 
-			string[] tempPara = new string[rPara.Length-3];
-			for(int i = 3;i<rPara.Length;i++)
+			string[] rest = new string[fields.Length-3];
+			for(int i = 3;i<fields.Length;i++)
 			{
-				tempPara[i-3] = rPara[i];
+				rest[i-3] = fields[i];
 			}
-			rPara = tempPara;
+			fields = rest;
 		}
 		print("StartClickEvent");
 		Data.ChangeGameState(Data.GameState.Click);
@@ -136,83 +135,83 @@ public class ClickActionSequenceHandler : MonoBehaviour {
 		// After stripping, field 0 is an int for ClickAction, field 1 the input name, fields 2 and
 		// 3 a screen position and field 4 the extra display index; a three-field entry uses field
 		// 2 as the display instead.
-		if(rPara.Length > 4)
+		if(fields.Length > 4)
 		{
-				additionalDisplay = int.Parse(rPara[4]);
+				additionalDisplay = int.Parse(fields[4]);
 		}
-		if(rPara.Length == 3)
+		if(fields.Length == 3)
 		{
-				additionalDisplay = int.Parse(rPara[2]);
+				additionalDisplay = int.Parse(fields[2]);
 		}
-		if(rPara.Length > 3)
+		if(fields.Length > 3)
 		{
 			float x;
-			if(rPara[2] == "random")
+			if(fields[2] == "random")
 			{
 				// "random" picks a coordinate between 0.1 and 0.9.
 				x = Random.Range(0.1f,0.9f);
 			}
 			else
 			{
-				x = float.Parse(rPara[2]);
+				x = float.Parse(fields[2]);
 			}
 			float y;
-			if(rPara[3] == "random")
+			if(fields[3] == "random")
 			{
 				y = Random.Range(0.1f,0.9f);
 			}
 			else
 			{
-				y = float.Parse(rPara[3]);
+				y = float.Parse(fields[3]);
 			}
 			startPoint = new Vector3(x,y,0);
 			hasWait = true;
 		}
 
-		if(rPara.Length > 1)
+		if(fields.Length > 1)
 		{
-			ClickAction.Inputs tempClickAction = ClickAction.Inputs.Down;
-			switch(rPara[1])
+			ClickAction.Inputs input = ClickAction.Inputs.Down;
+			switch(fields[1])
 			{
 			case "left":
-				tempClickAction = ClickAction.Inputs.Left;
+				input = ClickAction.Inputs.Left;
 				break;
 			case "right":
-				tempClickAction = ClickAction.Inputs.Right;
+				input = ClickAction.Inputs.Right;
 				break;
 			case "up":
-				tempClickAction = ClickAction.Inputs.Up;
+				input = ClickAction.Inputs.Up;
 				break;
 			case "down":
-				tempClickAction = ClickAction.Inputs.Down;
+				input = ClickAction.Inputs.Down;
 				break;
 			case "one":
-				tempClickAction = ClickAction.Inputs.ButtonOne;
+				input = ClickAction.Inputs.ButtonOne;
 				break;
 			case "two":
-				tempClickAction = ClickAction.Inputs.ButtonTwo;
+				input = ClickAction.Inputs.ButtonTwo;
 				break;
 			case "random":
 				// Range(0,6) picks one of the six inputs.
 				switch(Random.Range(0,6))
 				{
 				case 0:
-					tempClickAction = ClickAction.Inputs.Left;
+					input = ClickAction.Inputs.Left;
 					break;
 				case 1:
-					tempClickAction = ClickAction.Inputs.Right;
+					input = ClickAction.Inputs.Right;
 					break;
 				case 2:
-					tempClickAction = ClickAction.Inputs.Up;
+					input = ClickAction.Inputs.Up;
 					break;
 				case 3:
-					tempClickAction = ClickAction.Inputs.Down;
+					input = ClickAction.Inputs.Down;
 					break;
 				case 4:
-					tempClickAction = ClickAction.Inputs.ButtonOne;
+					input = ClickAction.Inputs.ButtonOne;
 					break;
 				case 5:
-					tempClickAction = ClickAction.Inputs.ButtonTwo;
+					input = ClickAction.Inputs.ButtonTwo;
 					break;
 				default:
 					break;
@@ -226,29 +225,29 @@ public class ClickActionSequenceHandler : MonoBehaviour {
 			{
 				if(hasTap)
 				{
-					mainScript.StartTapping(tempClickAction,startPoint,int.Parse(rPara[0]),additionalDisplay);
+					mainScript.StartTapping(input,startPoint,int.Parse(fields[0]),additionalDisplay);
 				}
 				else
 				{
-					mainScript.StartActionOnce(tempClickAction,startPoint,int.Parse(rPara[0]),additionalDisplay);
+					mainScript.StartActionOnce(input,startPoint,int.Parse(fields[0]),additionalDisplay);
 				}
 			}
 			else
 			{
 				if(hasTap)
 				{
-					mainScript.StartTapping(tempClickAction,int.Parse(rPara[0]),additionalDisplay);
+					mainScript.StartTapping(input,int.Parse(fields[0]),additionalDisplay);
 				}
 				else
 				{
-					mainScript.StartActionOnce(tempClickAction,int.Parse(rPara[0]),additionalDisplay);
+					mainScript.StartActionOnce(input,int.Parse(fields[0]),additionalDisplay);
 				}
 			}
 		}
 		else 
 		{
 			// With only field 0 present the prompt defaults to ButtonOne.
-			mainScript.StartActionOnce(ClickAction.Inputs.ButtonOne,int.Parse(rPara[0]),additionalDisplay);
+			mainScript.StartActionOnce(ClickAction.Inputs.ButtonOne,int.Parse(fields[0]),additionalDisplay);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using S_IO = System.IO;
 
 /// <summary>
 /// Empty component with no fields or behaviour of its own.

@@ -100,7 +100,7 @@ public class GameInitialize : MonoBehaviour {
 		                    && Data.downloadScript)
 		{
 			print("LOAD LOCA FROM WWW");
-            ww = new WWW(Data.gameData.locaPath);
+            locaRequest = new WWW(Data.gameData.locaPath);
 			StartCoroutine(DownloadLoca());	
 			                    
 		}
@@ -210,7 +210,7 @@ public class GameInitialize : MonoBehaviour {
         {
 			string url = Data.gameData.screenplayPath;
 			
-			w = new WWW(url);
+			screenplayRequest = new WWW(url);
 			
 			StartCoroutine(DownloadFile());
 		}
@@ -259,13 +259,13 @@ public class GameInitialize : MonoBehaviour {
 	
 				// The comma-separated order values are parsed; a blank entry maps to its own
 				// position, e.g. "3,,1" gives 3,1,1.
-				string[] assStrings = (lines[0]as string).Split(","[0]);
-				Data.screenplayOrder = new int[assStrings.Length];
-				for(int i=0; i<assStrings.Length; i++)
+				string[] parts = (lines[0]as string).Split(","[0]);
+				Data.screenplayOrder = new int[parts.Length];
+				for(int i=0; i<parts.Length; i++)
 				{
-          if(assStrings[i].Trim() != string.Empty)
+          if(parts[i].Trim() != string.Empty)
           {
-					Data.screenplayOrder[i] = int.Parse(assStrings[i]);
+					Data.screenplayOrder[i] = int.Parse(parts[i]);
           }
           else
           {
@@ -281,20 +281,20 @@ public class GameInitialize : MonoBehaviour {
 				// carriage return stays on each row.
 				myTextFile = (TextAsset)Resources.Load("Screenplays/"+screenplayName, typeof(TextAsset));
 		     	
-		     	string[] assStrings   = System.Text.Encoding.UTF8.GetString(myTextFile.bytes).Split("\n"[0]);
-		     	aLines = new string[assStrings.Length-1];
-		 		for(int i=0; i<(assStrings.Length-1);i++)
+		     	string[] parts   = System.Text.Encoding.UTF8.GetString(myTextFile.bytes).Split("\n"[0]);
+		     	aLines = new string[parts.Length-1];
+		 		for(int i=0; i<(parts.Length-1);i++)
 		     	{
-		     		aLines[i] = assStrings[i+1];
+		     		aLines[i] = parts[i+1];
 		     	}
 		     
-			 	assStrings   = assStrings[0].Split(","[0]);	
-				Data.screenplayOrder = new int[assStrings.Length];
-				for(int i=0; i<assStrings.Length; i++)
+			 	parts   = parts[0].Split(","[0]);	
+				Data.screenplayOrder = new int[parts.Length];
+				for(int i=0; i<parts.Length; i++)
 				{
-          if(assStrings[i].Trim() != string.Empty)
+          if(parts[i].Trim() != string.Empty)
           {
-            Data.screenplayOrder[i] = int.Parse(assStrings[i]);
+            Data.screenplayOrder[i] = int.Parse(parts[i]);
           }
           else
           {
@@ -354,21 +354,21 @@ public class GameInitialize : MonoBehaviour {
     /// </summary>
     private IEnumerator DownloadLoca()
     {
-        yield return ww;
+        yield return locaRequest;
 
         // The download is decoded as UTF-16 (Encoding.Unicode), unlike the bundled screenplay,
         // which is read as UTF-8.
-        string loca = System.Text.Encoding.Unicode.GetString(ww.bytes);
+        string loca = System.Text.Encoding.Unicode.GetString(locaRequest.bytes);
 
         string path = Application.dataPath + "/Resources/Screenplays/loca_ge.txt";
 
         print(path);
-        System.IO.File.WriteAllBytes(path, ww.bytes);
+        System.IO.File.WriteAllBytes(path, locaRequest.bytes);
 
-        Data.LoadLocalizedTexts(System.Text.Encoding.Unicode.GetString(ww.bytes));
+        Data.LoadLocalizedTexts(loca);
     }
-    private WWW w;
-    private WWW ww;
+    private WWW screenplayRequest;
+    private WWW locaRequest;
     
     /// <summary>
     /// Editor only: saves the downloaded screenplay into Resources, then parses it the same way as
@@ -376,32 +376,32 @@ public class GameInitialize : MonoBehaviour {
     /// </summary>
     private IEnumerator DownloadFile()
     {
-        yield return w;
+        yield return screenplayRequest;
 
-        string script = System.Text.Encoding.Unicode.GetString(w.bytes);
+        string script = System.Text.Encoding.Unicode.GetString(screenplayRequest.bytes);
 
         string path = Application.dataPath + "/Resources/Screenplays/" + screenplayName + ".txt";
 
         print(path);
-        System.IO.File.WriteAllBytes(path, w.bytes);
+        System.IO.File.WriteAllBytes(path, screenplayRequest.bytes);
 
-        string[] assStrings = script.Split("\n"[0]);
-        aLines = new string[assStrings.Length - 1];
-        for (int i = 0; i < (assStrings.Length - 1); i++)
+        string[] parts = script.Split("\n"[0]);
+        aLines = new string[parts.Length - 1];
+        for (int i = 0; i < (parts.Length - 1); i++)
         {
-            aLines[i] = assStrings[i + 1];
+            aLines[i] = parts[i + 1];
         }
 
-        assStrings = assStrings[0].Split(","[0]);
+        parts = parts[0].Split(","[0]);
        
-        Data.screenplayOrder = new int[assStrings.Length];
-        for (int i = 0; i < assStrings.Length; i++)
+        Data.screenplayOrder = new int[parts.Length];
+        for (int i = 0; i < parts.Length; i++)
         {
-            if (assStrings[i].Trim() != string.Empty)
+            if (parts[i].Trim() != string.Empty)
             {
                 // This path trims each order entry before parsing; the file and Resources paths
                 // parse the value untrimmed.
-                Data.screenplayOrder[i] = int.Parse(assStrings[i].Trim());
+                Data.screenplayOrder[i] = int.Parse(parts[i].Trim());
             }
             else
             {
@@ -451,10 +451,10 @@ public class GameInitialize : MonoBehaviour {
 				if(Data.showStatistics)DebugText.text+="\n<color=red>Leere Zeile bei "+i.ToString()+" !</color>\n";
 				Data.AddLog("Leere Zeile bei "+i.ToString()+" !");
 			}
-				string[] assStrings = aLines[i].Split("\t"[0]);
-		      	for(int o=0; o<assStrings.Length; o++)
+				string[] parts = aLines[i].Split("\t"[0]);
+		      	for(int o=0; o<parts.Length; o++)
 		      	{
-		      		Data.aObj[i,o] = assStrings[o];
+		      		Data.aObj[i,o] = parts[o];
 		      	}
 				// Column 0 is the object type number; type 0 rows are scenes and type 2 rows are
 				// variables, found here by name.

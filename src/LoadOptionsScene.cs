@@ -35,7 +35,7 @@ public class LoadOptionsScene : MonoBehaviour {
 		{
 			// A Language value of 1 picks the English initialise scene; every other value picks
 			// German.
-			if((Options.optionTable[(object)"Language"] as Options.Option).Value == 1f)
+			if((Options.optionTable["Language"] as Options.Option).Value == 1f)
 			{
 				SceneManager.LoadSceneAsync(Data.gameData.gameInitializeScene+englishSuffix);
 			}

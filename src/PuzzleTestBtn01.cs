@@ -26,7 +26,7 @@ public class PuzzleTestBtn01 : MonoBehaviour {
 
     bool inAction;
 
-    int timer;
+    int pressCount;
 
     int mode;
 
@@ -114,7 +114,7 @@ public class PuzzleTestBtn01 : MonoBehaviour {
                 {
                     // In mode 0 presses alternate. Even counts turn up 90 and odd counts turn down
                     // 90, e.g. 270 to 360, then back to 270.
-                    if (timer % anz == 0)
+                    if (pressCount % anz == 0)
                     {
                         dir = 0;
                         angleTarget += 90;
@@ -132,7 +132,7 @@ public class PuzzleTestBtn01 : MonoBehaviour {
                         angleTarget -= 90;
                     }
 
-                    timer += 1;
+                    pressCount += 1;
                 }
             }
 

@@ -62,30 +62,30 @@ public class PuzzleTestBtn02 : MonoBehaviour {
     {
         targetBtn01.GetComponent<PuzzleTestBtn01>().objectIndex = A;
 
-        float angleInt = float.Parse(Data.aObj[A, 3]);
+        float savedAngle = float.Parse(Data.aObj[A, 3]);
 
-        targetBtn01.GetComponent<PuzzleTestBtn01>().angle = angleInt;
-        targetBtn01.GetComponent<PuzzleTestBtn01>().angleTarget = angleInt;
+        targetBtn01.GetComponent<PuzzleTestBtn01>().angle = savedAngle;
+        targetBtn01.GetComponent<PuzzleTestBtn01>().angleTarget = savedAngle;
 
-        targetBtn01.transform.parent.localEulerAngles = new Vector3(0, angleInt, 0);
+        targetBtn01.transform.parent.localEulerAngles = new Vector3(0, savedAngle, 0);
 
         objectIndex = B;
 
-        angleInt = float.Parse(Data.aObj[B, 3]);
+        savedAngle = float.Parse(Data.aObj[B, 3]);
 
-        angle = angleInt;
-        angleTarget = angleInt;
+        angle = savedAngle;
+        angleTarget = savedAngle;
 
-        transform.parent.localEulerAngles = new Vector3(0, angleInt, 0);
+        transform.parent.localEulerAngles = new Vector3(0, savedAngle, 0);
 
         targetBtn03.GetComponent<PuzzleTestBtn03>().objectIndex = C;
         
-        angleInt = float.Parse(Data.aObj[C, 3]);
+        savedAngle = float.Parse(Data.aObj[C, 3]);
 
-        targetBtn03.GetComponent<PuzzleTestBtn03>().angle = angleInt;
-        targetBtn03.GetComponent<PuzzleTestBtn03>().angleTarget = angleInt;
+        targetBtn03.GetComponent<PuzzleTestBtn03>().angle = savedAngle;
+        targetBtn03.GetComponent<PuzzleTestBtn03>().angleTarget = savedAngle;
 
-        targetBtn03.transform.parent.localEulerAngles = new Vector3(0, angleInt, 0);
+        targetBtn03.transform.parent.localEulerAngles = new Vector3(0, savedAngle, 0);
     }
 
     /// <summary>

@@ -84,79 +84,72 @@ public class ScriptKonsole : MonoBehaviour{
 		
 		// A non-numeric argument is resolved as an object name in the current scene.
 		if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "interact"){
-			string tmp = konsoleField.Substring(8);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			string[] args = konsoleField.Substring(8).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 			
-			int tmpInt = -1;
-			if(int.TryParse(tmpArr[0], out tmpInt)){
-				ScriptInterpreter.SetAction(tmpInt);
+			int number = -1;
+			if(int.TryParse(args[0], out number)){
+				ScriptInterpreter.SetAction(number);
 			}else{
-				ScriptInterpreter.SetAction( Data.SearchForObjectIndex(tmpArr[0], Data.currentSceneIndex));
+				ScriptInterpreter.SetAction( Data.SearchForObjectIndex(args[0], Data.currentSceneIndex));
 			}
 		}else if(konsoleFieldLength > 6 && konsoleField.Substring(0, 6) == "lookat"){
-			string tmp = konsoleField.Substring(6);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			string[] args = konsoleField.Substring(6).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 					
-			int tmpInt = -1;
-			if(int.TryParse(tmpArr[0], out tmpInt)){
+			int number = -1;
+			if(int.TryParse(args[0], out number)){
 				// Same as interact, but with action 11 passed as the second argument.
-				ScriptInterpreter.SetAction(tmpInt, 11);
+				ScriptInterpreter.SetAction(number, 11);
 			}else{
-				ScriptInterpreter.SetAction(Data.SearchForObjectIndex(tmpArr[0], Data.currentSceneIndex), 11);
+				ScriptInterpreter.SetAction(Data.SearchForObjectIndex(args[0], Data.currentSceneIndex), 11);
 			}
 		}else if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "getIndex"){
-			string tmp = konsoleField.Substring(8);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			string[] args = konsoleField.Substring(8).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 					
-			if(tmpArr.Length > 1){
-				int tmpInt = -1;
-				if(int.TryParse(tmpArr[1], out tmpInt)){
-					konsoleOutput = Data.SearchForObjectIndex(tmpArr[0], int.Parse(tmpArr[1])).ToString();
+			if(args.Length > 1){
+				int number = -1;
+				if(int.TryParse(args[1], out number)){
+					konsoleOutput = Data.SearchForObjectIndex(args[0], int.Parse(args[1])).ToString();
 				}else{
-					print(Data.SearchForSceneIndex(tmpArr[1]));
-					konsoleOutput = Data.SearchForObjectIndex(tmpArr[0], Data.SearchForSceneIndex(tmpArr[1])).ToString();
+					print(Data.SearchForSceneIndex(args[1]));
+					konsoleOutput = Data.SearchForObjectIndex(args[0], Data.SearchForSceneIndex(args[1])).ToString();
 				}
 			}else{
-				konsoleOutput = Data.SearchForObjectIndex(tmpArr[0], Data.currentSceneIndex).ToString();
+				konsoleOutput = Data.SearchForObjectIndex(args[0], Data.currentSceneIndex).ToString();
 			}
 		}
 		
 		// "addInv(…)" skips this branch and falls through as a raw script order.
 		else if(konsoleFieldLength > 6 && konsoleField.Substring(0, 6) == "addInv" && konsoleField[6] != '('){
-			string tmp = konsoleField.Substring(6);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-			if(tmpArr.Length > 1){
-				int tmpInt = -1;
-				if(int.TryParse(tmpArr[1], out tmpInt)){
-					int index = Data.SearchForObjectIndex(tmpArr[0], int.Parse(tmpArr[1]));
+			string[] args = konsoleField.Substring(6).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			if(args.Length > 1){
+				int number = -1;
+				if(int.TryParse(args[1], out number)){
+					int index = Data.SearchForObjectIndex(args[0], int.Parse(args[1]));
 					ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+index.ToString()+")", false);
 				}else{
-					int index = Data.SearchForObjectIndex(tmpArr[0], Data.SearchForSceneIndex(tmpArr[1]));
+					int index = Data.SearchForObjectIndex(args[0], Data.SearchForSceneIndex(args[1]));
 					ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+index.ToString()+")", false);
 				}
 			}else{
 				// With a single argument it is passed into addInv( ) unchanged, without resolving
 				// it as a name.
-				ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+tmpArr[0]+")", false);
+				ScriptInterpreter.PushOrder(0, 0, 0,"addInv("+args[0]+")", false);
 			}
 		}
 		
 		else if(konsoleFieldLength > 5 && konsoleField.Substring(0, 5) == "mouse"){
-			string tmp = konsoleField.Substring(5);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			string[] args = konsoleField.Substring(5).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 					
-			int tmpInt = -1;
-			if(int.TryParse(tmpArr[0], out tmpInt)){
-				Options.mouseSensitivity = tmpInt;
+			int number = -1;
+			if(int.TryParse(args[0], out number)){
+				Options.mouseSensitivity = number;
 			}
 		}else if(konsoleFieldLength > 8 && konsoleField.Substring(0, 8) == "waypoint"){
-			string tmp = konsoleField.Substring(8);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-			ScriptInterpreter.PushOrder(0, 0, 0, "setToWaypoint("+tmpArr[0]+")", false);
+			string[] args = konsoleField.Substring(8).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			ScriptInterpreter.PushOrder(0, 0, 0, "setToWaypoint("+args[0]+")", false);
 		}else if(konsoleFieldLength > 2 && konsoleField.Substring(0, 2) == "wp"){
-			string tmp = konsoleField.Substring(2);
-			string[] tmpArr = tmp.Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-			ScriptInterpreter.PushOrder(0, 0, 0, "setToWaypoint("+tmpArr[0]+")", false);
+			string[] args = konsoleField.Substring(2).Split(new char[1] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			ScriptInterpreter.PushOrder(0, 0, 0, "setToWaypoint("+args[0]+")", false);
 		}else{
 			ScriptInterpreter.PushOrder(0, 0, 0, konsoleField, false);
 		}
